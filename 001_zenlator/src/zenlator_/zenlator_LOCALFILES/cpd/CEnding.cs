@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework;
 namespace brarozo.thM.CPD.talk { [Serializable] public sealed class CEndingData {
     /// <summary>スタッフロール情報。</summary>
     public string font;
