@@ -487,7 +487,7 @@ namespace brarozo.thM.state.chr.enemy.anime
         public override void setup(CEntity entity, CEnemy privateMembers)
         {
             privateMembers.hitArea = hitArea;
-            privateMembers.hitAreaB = hitArea * CONTENT.h2f;
+            privateMembers.hitAreaB = hitArea * 0.5f;
             CAnimationSprite sp = privateMembers.animationSprite;
             sp.texture = texture;
             sp.layer = layer + privateMembers.layerGap;

@@ -25,6 +25,9 @@ namespace brarozo.thM.state.chr.enemy.move.boss.orochi {
 		/// </summary>
 		public static readonly IState<CVariableOwner, object> instance = new CAIOrochiA1S();
 
+		/// <summary>撃破時に出すアイテムの数。</summary>
+		private const int GET_ITEM = 10;
+
 		/// <summary>
 		/// スペルボーナス背景ステート。
 		/// </summary>
@@ -41,8 +44,8 @@ namespace brarozo.thM.state.chr.enemy.move.boss.orochi {
 		/// <summary>
 		/// <see cref="CAIOrochiA1S"/>クラスの初期化を行います。
 		/// </summary>
-		private CAIOrochiA1S() : base(EBossAI.pattern, 2500000, 7.0f,
-										CONTENT.texTextSpellCard1.Cache(), new Rectangle(0, 336, 516, 48)) { }
+		private CAIOrochiA1S() : base(2500000, 7.0f,
+										CONTENT.texTextSpellCard1.src, new Rectangle(0, 336, 516, 48)) { }
 		/// <summary>
 		/// ステートの解放を行います。
 		/// </summary>

@@ -1,4 +1,5 @@
 using brarozo.nineball.data;
+using brarozo.nineball.entity;
 using brarozo.nineball.state;
 using brarozo.thM.data;
 using brarozo.thM.entity.game.flyweight;
@@ -22,6 +23,9 @@ namespace brarozo.thM.state.chr.enemy.move.boss.orochi {
 		/// </summary>
 		public static readonly IState<CVariableOwner, object> instance = new CAIOrochiB2S();
 
+		/// <summary>撃破時に出すアイテムの数。</summary>
+		private const int STAR_ITEM_REWARD = 12;
+
 		/// <summary>
 		/// スペルボーナス背景ステート。
 		/// </summary>
@@ -39,7 +43,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.orochi {
 		/// <see cref="CAIOrochiB2S"/>クラスの初期化を行います。
 		/// </summary>
 		private CAIOrochiB2S()
-			: base(EBossAI.pattern, 2500000, 7.0f, CONTENT.texTextSpellCard1.Cache(), new Rectangle(0, 432, 636, 48)) { }
+			: base(2500000, 7.0f, CONTENT.texTextSpellCard1.src, new Rectangle(0, 432, 636, 48)) { }
 
 		/// <summary>
 		/// ステートの解放を行います。

@@ -26,7 +26,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.ocoral {
 		/// <summary>
 		/// テクスチャ。
 		/// </summary>
-		private readonly CCache<Texture2D> texture;
+		private readonly data.CCache<Texture2D> texture;
 
 		#endregion // "fields and properties"
 
@@ -35,8 +35,8 @@ namespace brarozo.thM.state.chr.enemy.move.boss.ocoral {
 		/// <summary>
 		/// <see cref="CAISpellBG"/>クラスの初期化を行います。
 		/// </summary>
-		public CAISpellBG() : base(CONTENT.auraBurstBGMisc) {
-			texture = CONTENT.texSpellBGOCoral.Cache();
+		public CAISpellBG() : base(50) {
+			texture = CONTENT.texSpellBGOCoral;
 		}
 
 		/// <summary>

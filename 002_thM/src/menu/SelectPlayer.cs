@@ -26,6 +26,23 @@ using Microsoft.Xna.Framework;
 		/// </remarks>
 		public static readonly CAIStateBase instance = new CAISelectPlayer();
 
+		/// <summary>
+		/// 項目を <see cref="EPlayer"/> の順に設定します。
+		/// </summary>
+		private CAISelectPlayer() : base(items()) { }
+
+		/// <summary>
+		/// 自機の組を <see cref="EPlayer"/> の値の位置に並べた項目を返します。
+		/// </summary>
+		private static SData[] items()
+		{
+			SData[] data = new SData[3];
+			data[(int)EPlayer.nitoriMomiji] = new SData { caption = "Nitori & Momiji", description = "Nitori Kawashiro and Momiji Inubashiri.", next = core.CAIStateExecute.gameStart };
+			data[(int)EPlayer.cirnoSuwako] = new SData { caption = "Cirno & Suwako", description = "Cirno and Suwako Moriya.", next = core.CAIStateExecute.gameStart };
+			data[(int)EPlayer.keineMokou] = new SData { caption = "Keine & Mokou", description = "Keine Kamishirasawa and Fujiwara no Mokou.", next = core.CAIStateExecute.gameStart };
+			return data;
+		}
+
 		// ===========================================
 		// - public 関数
 		// -------------------------------------------

@@ -18,7 +18,7 @@ using brarozo.thM.state.chr.enemy.move.boss.genya;
 using brarozo.thM.state.chr.enemy.move.zako.f00.f2;
 using brarozo.thM.state.chr.enemy.move.zako.f00.f4;
 using brarozo.thM.state.chr.enemy.move.zako.f00.f5;
-using CAIF10 = brarozo.thM.state.chr.enemy.move.zako.f10.Fairy.CAIF10;
+using CAIF10 = brarozo.thM.state.chr.enemy.move.zako.f10.f10.CAIF10;
 using brarozo.thM.state.chr.enemy.move.zako.f10.f11;
 using brarozo.thM.state.chr.enemy.move.zako.f10.f12;
 using brarozo.thM.state.chr.enemy.move.zako.k00.k03;
@@ -378,9 +378,9 @@ using brarozo.thM.CPD.talk;
 			for(int i = 8; 0 <= --i; )
 			{
 				Vector2 pos = center + new Vector2(120 * ((i & 1) == 0 ? -1 : 1), -80);
-				mgrEnemy.create(CAIF10.P3, CAIF10.BlackAttackerSecond, CAIF10.GreenAttackerSecond, pos);
+				CAIF10.create(pos, 0f, CAIF10.P3, CAIF10.BlackAttackerSecond, CAIF10.GreenAttackerSecond);
 				for(int j = 25; 0 <= --j; ) yield return null;
-				mgrEnemy.create(CAIF10.P3, CAIF10.BlackAttackerFirst, CAIF10.BlueAttackerFirst, pos);
+				CAIF10.create(pos, 0f, CAIF10.P3, CAIF10.BlackAttackerFirst, CAIF10.BlueAttackerFirst);
 				for(int j = 50; 0 <= --j; ) yield return null;
 			}
 		}

@@ -28,6 +28,14 @@ namespace brarozo.thM.state.menu.title
 		/// </summary>
 		public static readonly CAIStateMain instance = new CAIStateMain();
 
+		/// <summary>項目を設定します。</summary>
+		private CAIStateMain() : base(new SData[] {
+			new SData { caption = "Start", description = "Start the game from stage 1.", next = game.CAIStateSelectDifficulty.main },
+			new SData { caption = "Extra Start", description = "Challenge the extra stage.", next = game.CAISelectPlayer.instance },
+			new SData { caption = "Practice Start", description = "Practice a stage you have reached.", next = game.CAIStateSelectStage.instance },
+			new SData { caption = "Option", description = "Change the settings.", next = configure.CAIConfigureRoot.instance },
+			new SData { caption = "Quit", description = "Quit the game.", next = core.CAIStateExecute.quitApplication } }) { }
+
 		/// <summary>開始</summary>
 		public override void setup(CEntity entity, object privateMembers)
 		{

@@ -3,6 +3,16 @@ namespace brarozo.thM.data
 	using brarozo.thM.entity.game.manager;
 
 	/// <summary>
+	/// 描画レイヤー（奥から手前の順。値が大きいほど手前）
+	/// </summary>
+	internal enum ELayer : byte
+	{
+		background, enemy, item, player, fieldAdd, enemyShot, playerOverlap,
+		cutInEnemy, cutInPlayer, cutInTalkBackground, cutInTalkForeground,
+		gauge, window, fieldInfomation, windowInfomation, frameInfomation, forceFace
+	}
+
+	/// <summary>
 	/// レイヤー拡張メソッド郡
 	/// </summary>
 	internal static class ELayerExtention

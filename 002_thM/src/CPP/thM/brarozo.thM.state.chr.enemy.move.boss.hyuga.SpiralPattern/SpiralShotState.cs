@@ -90,7 +90,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hyuga.SpiralPattern
 				}
 				else
 				{
-					entity.nextState = _3.instance;
+					entity.nextState = HyugaRotatingShotState.CounterClockwise;
 				}
 			}
 		}

@@ -2,6 +2,7 @@ namespace brarozo.thM.data
 {
 	using System.Linq;
 	using brarozo.thM.data.durable;
+	using EPlayerType = EPlayer;
 
 	/// <summary>開放状況データ</summary>
 	internal static class CReleaseData

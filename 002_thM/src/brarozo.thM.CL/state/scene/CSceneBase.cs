@@ -45,6 +45,17 @@ namespace brarozo.thM.state.scene
 		}
 
 		/// <summary>
+		/// 毎フレームの更新処理を行います。
+		/// </summary>
+		/// <param name="entity">呼び出し元インスタンス。</param>
+		/// <param name="privateMembers"><see cref="CEntity"/>クラスのプライベートメンバ。</param>
+		/// <param name="gameTime">ゲーム時間。</param>
+		public override void update( CEntity entity, CGame privateMembers, GameTime gameTime )
+		{
+			localTaskManager.update( gameTime );
+		}
+
+		/// <summary>
 		/// 毎フレームの描画処理を行います。
 		/// </summary>
 		/// <param name="entity">呼び出し元インスタンス。</param>

@@ -1,3 +1,4 @@
+using brarozo.nineball.data;
 using brarozo.nineball.entity;
 using brarozo.nineball.entity.audio;
 using brarozo.nineball.entity.fonts;

@@ -17,9 +17,9 @@ namespace brarozo.thM.data {
 		/// </summary>
 		static EPlayerExtension() {
 			playerStateList = new CStatePlayerBase[(ushort)EPlayer.END];
-			playerStateList[(ushort)EPlayer.kotiya] = CStateKeineMokou.instance;
-			playerStateList[(ushort)EPlayer.watakusi] = CStateCirnoSuwako.instance;
-			playerStateList[(ushort)EPlayer.reisen] = CStateNitoriMomiji.instance;
+			playerStateList[(ushort)EPlayer.keineMokou] = CStateKeineMokou.instance;
+			playerStateList[(ushort)EPlayer.cirnoSuwako] = CStateCirnoSuwako.instance;
+			playerStateList[(ushort)EPlayer.nitoriMomiji] = CStateNitoriMomiji.instance;
 		}
 
 		/// <summary>

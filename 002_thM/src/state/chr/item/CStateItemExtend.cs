@@ -13,7 +13,7 @@ namespace brarozo.thM.state.chr.item
 
 		/// <summary>残機アイテムで得る状態です。</summary>
 		private CStateItemExtend() : base(new Microsoft.Xna.Framework.Rectangle(0 * 16, 0, 16, 16),
-			new Microsoft.Xna.Framework.Graphics.Color(178, 036, 202)) { }
+			new Microsoft.Xna.Framework.Color(178, 036, 202)) { }
 
 		/// <summary>アイテムを獲得した際の処理を行います。</summary>
 		public override void onGetAction()

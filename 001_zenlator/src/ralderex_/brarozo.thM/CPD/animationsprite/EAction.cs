@@ -35,6 +35,10 @@ namespace brarozo.thM.CPD.animationsprite {
         /// <summary>汎用4。</summary>
 		action3,
         /// <summary>汎用5。</summary>
-		__reserved
+		__reserved,
+        // ゲーム側の呼び名。
+		normal = none, Default = none, stand = none, idleO = none, left = moveLeft, right = moveRight,
+		show = appear, doSpellcard = spellCard, AttackBegin = attack1, throw1S = attack1,
+		loop = action0, loop0 = action0, loop2 = action2, loop3 = action3
     }
 }

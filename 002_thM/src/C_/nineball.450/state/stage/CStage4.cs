@@ -21,7 +21,7 @@ using brarozo.thM.state.chr.enemy.move.zako.f00.f4;
 using brarozo.thM.state.chr.enemy.move.zako.f00.f7;
 using brarozo.thM.state.chr.enemy.move.zako.f00.f8;
 using brarozo.thM.state.chr.enemy.move.zako.f00.f9;
-using brarozo.thM.state.chr.enemy.move.zako.f10.Fairy;
+using brarozo.thM.state.chr.enemy.move.zako.f10.f10;
 using brarozo.thM.state.chr.enemy.move.zako.k00.k01;
 using brarozo.thM.state.chr.enemy.move.zako.k00.k02;
 using brarozo.thM.state.chr.enemy.move.zako.k00.k04;

@@ -15,6 +15,11 @@ namespace brarozo.thM.state.menu.pause
 		/// </summary>
 		public static readonly IState<CEntity, object> instance = new CAIPause();
 
+		private CAIPause() : base(new SData[] {
+			new SData { caption = "Resume", description = "Return to the game.", next = CAIExecute.resume },
+			new SData { caption = "Retry", description = "Start again from the beginning.", next = CAIExecute.retry },
+			new SData { caption = "Quit", description = "Return to the title.", next = CAIExecute.abort } }) { }
+
 		/// <summary>
 		/// 状態を初期化します。
 		/// </summary>

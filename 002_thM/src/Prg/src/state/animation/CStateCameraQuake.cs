@@ -4,6 +4,7 @@ using brarozo.nineball.entity.manager;
 using brarozo.nineball.state;
 using brarozo.nineball.util.math;
 using brarozo.thM.CL.entity.animation;
+using brarozo.thM.CPD.camerapath;
 using Microsoft.Xna.Framework;
 using System;
 
@@ -14,7 +15,7 @@ namespace brarozo.thM.state.animation
 	/// </summary>
 	internal sealed class CStateCameraQuake
 		: CState<CAnimation<
-			SCameraPathData, SCameraPathData.SData>, Object>
+			CCameraPathData, CCameraPathData.SCameraData>, Object>
 	{
 		#region Singleton
 
@@ -22,21 +23,21 @@ namespace brarozo.thM.state.animation
 		/// 大く長く
 		/// </summary>
 		public static readonly IState<CAnimation<
-			SCameraPathData, SCameraPathData.SData>, Object> largeLong
+			CCameraPathData, CCameraPathData.SCameraData>, Object> largeLong
 				= new CStateCameraQuake( 200, 0.5f );
 
 		/// <summary>
 		/// 小く長く
 		/// </summary>
 		public static readonly IState<CAnimation<
-			SCameraPathData, SCameraPathData.SData>, Object> smallLong
+			CCameraPathData, CCameraPathData.SCameraData>, Object> smallLong
 				= new CStateCameraQuake( 200, 0.2f );
 
 		/// <summary>
 		/// 小く短く
 		/// </summary>
 		public static readonly IState<CAnimation<
-			SCameraPathData, SCameraPathData.SData>, Object> smallShort
+			CCameraPathData, CCameraPathData.SCameraData>, Object> smallShort
 				= new CStateCameraQuake( 30, 0.2f );
 
 		#endregion
@@ -65,9 +66,9 @@ namespace brarozo.thM.state.animation
 		/// 親となるアニメーションステートです。
 		/// </summary>
 		private readonly IState<CAnimation<
-			SCameraPathData, SCameraPathData.SData>, Object> adaptee
+			CCameraPathData, CCameraPathData.SCameraData>, Object> adaptee
 				= brarozo.nineball.state.manager.CStateAnimation<
-				SCameraPathData, SCameraPathData.SData>.instance;
+				CCameraPathData, CCameraPathData.SCameraData>.instance;
 
 		/// <summary>
 		/// ランダマイザ。
@@ -80,7 +81,7 @@ namespace brarozo.thM.state.animation
 		/// <param name="entity">関連づけられているエンジルーチンマネージャ</param>
 		/// <param name="privateMembers">このエンティティ固有のデータ</param>
 		public override void setup( CAnimation<
-			SCameraPathData, SCameraPathData.SData> entity,
+			CCameraPathData, CCameraPathData.SCameraData> entity,
 			Object privateMembers )
 		{
 			adaptee.setup( entity, privateMembers );
@@ -93,7 +94,7 @@ namespace brarozo.thM.state.animation
 		/// <param name="privateMembers">このエンティティ固有のデータ</param>
 		/// <param name="gameTime">このゲームの処理時間</param>
 		public override void update( CAnimation<
-			SCameraPathData, SCameraPathData.SData> entity,
+			CCameraPathData, CCameraPathData.SCameraData> entity,
 			Object privateMembers, GameTime gameTime )
 		{
 			Int32 time = entity.counter - entity.lastStateChangeCounter;
@@ -114,7 +115,7 @@ namespace brarozo.thM.state.animation
 		/// <param name="privateMembers">このエンティティ固有のデータ</param>
 		/// <param name="gameTime">このゲームの処理時間</param>
 		public override void draw( CAnimation<
-			SCameraPathData, SCameraPathData.SData> entity,
+			CCameraPathData, CCameraPathData.SCameraData> entity,
 			Object privateMembers, GameTime gameTime )
 		{
 			adaptee.draw( entity, privateMembers, gameTime );
@@ -127,7 +128,7 @@ namespace brarozo.thM.state.animation
 		/// <param name="privateMembers">このエンティティ固有のデータ</param>
 		/// <param name="nextState">次の状態</param>
 		public override void teardown( CAnimation<
-			SCameraPathData, SCameraPathData.SData> entity,
+			CCameraPathData, CCameraPathData.SCameraData> entity,
 			Object privateMembers, IState nextState )
 		{
 			CCameraPath.instance.fromGap = Vector3.Zero;

@@ -2,11 +2,11 @@ namespace brarozo.thM.data {
   /// <summary>
   /// ゲームの難易度を表します。
   /// </summary>
-  enum EDifficulty : ushort {
+  public enum EDifficulty : ushort {
     /// <summary>
     /// ゲーム始めたてだけど結構やってる。
     /// </summary>
-    enAddict,
+    easy,
     /// <summary>
     /// 普通にプレイする。
     /// </summary>
@@ -18,7 +18,7 @@ namespace brarozo.thM.data {
     /// <summary>
     /// 慣れない敵が次々襲う異常さ。
     /// </summary>
-    whoo,
+    lunatic,
     /// <summary>
     /// ﾅ・・・・・ﾆｺﾚ
     /// </summary>

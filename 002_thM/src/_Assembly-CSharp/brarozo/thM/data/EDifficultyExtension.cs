@@ -23,7 +23,7 @@ namespace brarozo.thM.data {
     /// <param name="index">難易度。</param>
     /// <returns>初心者向けの難易度である場合、<c>true</c>。</returns>
     public static bool en(this EDifficulty index) {
-      return index == EDifficulty.enAddict || index == EDifficulty.normal;
+      return index == EDifficulty.easy || index == EDifficulty.normal;
     }
 
     /// <summary>

@@ -896,7 +896,7 @@ namespace brarozo.thM.state.utils
         /// <summary>
         /// 既定の発射口一覧
         /// </summary>
-        private static readonly Dictionary<string, GunPortData> GUNPORT
+        internal static readonly Dictionary<string, GunPortData> GUNPORT
             = new Dictionary<string, GunPortData>
         {
             { "none",
@@ -2554,7 +2554,7 @@ namespace brarozo.thM.state.utils
         /// <summary>
         /// 既定の弾発射イベント一覧
         /// </summary>
-        private static readonly Dictionary<string, List<GunPortBulletEvent>> BULLET
+        internal static readonly Dictionary<string, List<GunPortBulletEvent>> BULLET
             = new Dictionary<string, List<GunPortBulletEvent>>
         {
             { "none",

@@ -24,7 +24,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hinode
             : base(expires)
         {
             layer = ELayer.background.getLayer();
-            texture = (CCache<Texture2D>)CONTENT.texSpellBGHinode;
+            texture = CONTENT.texSpellBGHinode;
         }
         /// <summary>状態が変わるときの初期化処理。</summary>
         /// <param name="entity">実行する対象。</param>

@@ -11,6 +11,7 @@ namespace brarozo.thM.state.utils {
 	///</remarks>
 	partial class GunPortDefinition {
 
+#if false // 別作品の試験用定義（BulletAim, MirasuGame など）。この作品の定義は ForAndroid 側にある
 		///<summary>生成引数の組み合わせ</summary>
 		///<remarks>
 		/// 定義メソッドには type と args を定義して使用します。<para/>
@@ -44,6 +45,7 @@ namespace brarozo.thM.state.utils {
 				CreateBulletEvent(0, 120, 10, GUNPORT["testState"]) }
 			}
 		};
+#endif
 
 		///<summary>銃口データ定義</summary>
 		///<param name="method">定義メソッド</param>

@@ -27,6 +27,19 @@ using Microsoft.Xna.Framework.Graphics;
 		/// </summary>
 		protected readonly List<CFont> values;
 
+		/// <summary>
+		/// ボタン割り当て画面の項目 (割り当て 1～7 と完了)。
+		/// </summary>
+		protected static readonly SData[] assignData = {
+			new SData { caption = "Shot", description = "Press the button for shot." },
+			new SData { caption = "Bomb", description = "Press the button for bomb." },
+			new SData { caption = "Slow", description = "Press the button for slow move." },
+			new SData { caption = "Skip", description = "Press the button for skipping talk." },
+			new SData { caption = "Pause", description = "Press the button for pause." },
+			new SData { caption = "Enter", description = "Press the button for menu enter." },
+			new SData { caption = "Cancel", description = "Press the button for menu cancel." },
+			new SData { caption = "Done", description = "The assignment is saved." } };
+
 		// ===========================================
 		// - protected 関数
 		// -------------------------------------------

@@ -202,9 +202,9 @@ namespace brarozo.thM.state.scene {
 			IState lastState = CStageManager.instance.currentState;
 			base.teardown(entity, privateMembers, nextState);
 			CCameraPath.instance.nextState =
-				CStateAnimation<SCameraPathData, SCameraPathData.SData>.instance;
+				CStateAnimation<CPD.camerapath.CCameraPathData, CPD.camerapath.CCameraPathData.SCameraData>.instance;
 			CFogAnimation.instance.nextState =
-				CStateAnimation<SFogAnimationData, SFogAnimationData.SData>.instance;
+				CStateAnimation<CPD.camerapath.CFogAnimationData, CPD.camerapath.CFogAnimationData.SFogData>.instance;
 			if (CAIStateMain.instance.extra) {
 				lastState = CStage7.instance;
 			} else if (!CAIStateMain.instance.practice) {

@@ -49,6 +49,27 @@ namespace brarozo.thM.state.menu.title.configure
 		private readonly String[] activeDeviceDescription;
 
 		/// <summary>
+		/// 項目と選択時の動作、デバイスと感性の一覧を設定します。
+		/// </summary>
+		private CAIInput() : base(new SData[] {
+			new SData { caption = "Repeat Delay", description = "Time before a held key repeats." },
+			new SData { caption = "Repeat Interval", description = "Time between key repeats." },
+			new SData { caption = "Force Feedback", description = "Vibrate the game pad." },
+			new SData { caption = "Sensitivity", description = "Stick sensitivity." },
+			new SData { caption = "Device", description = "Input devices in use." },
+			new SData { caption = "Assign", description = "Assign the buttons of a device." } })
+		{
+			EDevice all = EDevice.keyboard | EDevice.any_gamepad | EDevice.legacy_gamepad;
+			devices = new EDevice[] { all, EDevice.keyboard, EDevice.keyboard | EDevice.GamePad, EDevice.keyboard | EDevice.legacy_gamepad };
+			String[] names = { "All", "Keyboard", "Key+Pad", "Key+Legacy" };
+			activeDeviceDescription = new String[(Int32)all + 1];
+			for (Int32 i = devices.Length; --i >= 0; ) activeDeviceDescription[(Int32)devices[i]] = names[i];
+			sensitivities = (ControllerSensitivity[])Enum.GetValues(typeof(ControllerSensitivity));
+			action = new Action<CEntity, CPreferenceData>[] { selectKeyRepeatDelay,
+				selectKeyRepeatInterval, switchForceFeedback, selectSensitivity, selectDevice, selectAssign };
+		}
+
+		/// <summary>
 		/// 初期化前に処理を行います。
 		/// </summary>
 		/// <param name="entity">実行するエンティティ。</param>

@@ -134,7 +134,7 @@ namespace brarozo.thM.state.manager.gauge {
 		/// </summary>
 		public override void teardown(CGauge entity, object privateMembers, IState nextState) {
 			taskManager.Dispose();
-			taskManager.nextState = CStateDefault.instance;
+			taskManager.nextState = brarozo.nineball.state.manager.task.CStateDefault.instance;
 		}
 		//=============================================================================
 	}

@@ -63,8 +63,6 @@ namespace brarozo.thM.state.scene.initialize {
 			CGame.sprite = sprite;
 			CGame.instance.InactiveSleepTime = TimeSpan.Zero;
 			initializeViewport();
-			game.GraphicsDevice.RenderState.PointSpriteEnable =
-				preferenceData.isEnabledPointSprite;
 			new CDrawableGameComponent(game, sprite, true).DrawOrder = int.MaxValue;
 		}
 		//=============================================================================

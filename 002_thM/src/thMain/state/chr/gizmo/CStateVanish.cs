@@ -5,6 +5,7 @@
 // ============================================================================
 using brarozo.nineball.data;
 using brarozo.nineball.data.content;
+using brarozo.nineball.entity.graphics;
 using brarozo.nineball.state;
 using brarozo.nineball.util.math;
 using brarozo.thM.core;

@@ -1,5 +1,6 @@
 using brarozo.nineball.data;
 using brarozo.nineball.data.content;
+using brarozo.nineball.entity.graphics;
 using brarozo.nineball.entity;
 using brarozo.nineball.state;
 using brarozo.nineball.util.math;

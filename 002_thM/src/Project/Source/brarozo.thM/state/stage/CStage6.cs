@@ -42,7 +42,7 @@ namespace brarozo.thM.state.stage
 		/// </summary>
 		protected override IState nextStage
 		{
-			get { return CState.empty; }
+			get { return CStageEnding.instance; }
 		}
 
 		/// <summary>

@@ -1,3 +1,4 @@
+using brarozo.thM.core;
 using brarozo.thM.data;
 using brarozo.thM.entity.game.flyweight.chr.ai;
 using brarozo.thM.entity.game.manager;

@@ -149,6 +149,17 @@ namespace brarozo.thM.entity.game.flyweight
 			return result;
 		}
 		/// <summary>
+		/// 指定した種類のアイテムを作成します。
+		/// </summary>
+		/// <param name="position">生成位置。</param>
+		/// <param name="item">アイテムの種類。</param>
+		/// <returns>生成されたアイテムへの参照。</returns>
+		public CItem create(Vector2 position, EItem item)
+		{
+			return create(item == EItem.life ? CStateItemExtend.instance :
+				item == EItem.point ? CStateItemPoint.big : CStateItemScore.instance, position);
+		}
+		/// <summary>
 		/// アイテムを作成します。
 		/// </summary>
 		/// <param name="posBase">基点座標。</param>

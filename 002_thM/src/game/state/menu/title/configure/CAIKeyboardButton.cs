@@ -27,6 +27,8 @@ namespace brarozo.thM.state.menu.title.configure.assign
 		/// </summary>
 		public static readonly IState<CEntity, object> instance = new CAIKeyboardButton();
 
+		private CAIKeyboardButton() : base(assignData) { input = CInput.instance.keyboard.lowerInput; }
+
 		/// <summary>
 		/// 実行用のデリゲートです。
 		/// </summary>

@@ -86,7 +86,7 @@ namespace brarozo.thM.state.scene.initialize
 				CGame.preferenceData = preference;
 				CGame.resultData = result;
 				CLogger.add(preference);
-				entity.nextState = CAIInupt.instance;
+				entity.nextState = CAIInput.instance;
 			}
 		}
 		/// <summary>

@@ -40,7 +40,7 @@ namespace brarozo.thM.state.scene.title
 		{
 			int t = entity.counter;
 			byte element = (byte)(CInterpolate.lerpClampOutQuad(255, 0, t, INTERVAL));
-			privateMembers.colorBG = new Microsoft.Xna.Framework.Graphics.Color(element, element, element);
+			privateMembers.colorBG = new Microsoft.Xna.Framework.Color(element, element, element);
 			if (t >= INTERVAL)
 				entity.nextState = empty;
 		}

@@ -43,6 +43,11 @@ namespace brarozo.thM.state.chr.item
 			new Color(171, 30, 30), 1);
 
 		/// <summary>
+		/// 既定（ビッグアイテム）のインスタンスを返します。
+		/// </summary>
+		public static readonly CStateItemBase instance = big;
+
+		/// <summary>
 		/// 増えるパワーの値を返します。
 		/// </summary>
 		private readonly int point;

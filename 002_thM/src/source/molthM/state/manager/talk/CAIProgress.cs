@@ -114,7 +114,7 @@ namespace brarozo.thM.state.manager.talk {
 		public override void teardown(CEntity entity, CStateEventManager privateMembers, IState nextState) {
 			CEventManager.instance.talkView.text = string.Empty;
 			if (nextState == empty) {
-				privateMembers.aiWindow.nextState = CAIFade.fadeout;
+				privateMembers.aiWindow.nextState = window.CAIFade.fadeout;
 				for (int i = CEventCutin.instance.Length; --i >= 0; ) {
 					CEventCutin.instance[i].nextState =
 						(i < 2) ? CStateAnimation.playerExit : CStateAnimation.enemyExit;

@@ -11,7 +11,7 @@ using brarozo.thM.entity.game.flyweight;
 using brarozo.thM.entity.game.flyweight.chr;
 using brarozo.thM.entity.game.flyweight.chr.ai;
 using brarozo.thM.entity.game.manager;
-using Color = Microsoft.Xna.Framework.Graphics.Color;
+using Color = Microsoft.Xna.Framework.Color;
 
 namespace brarozo.thM.state.chr.enemy.move.boss
 {

@@ -21,7 +21,11 @@ namespace brarozo.thM.state.menu.title.configure.assign
 		/// <summary>
 		/// キーボードで使用可能な軸の一覧を表します。
 		/// </summary>
-		private readonly Int32[] axisList;
+		private readonly Int32[] axisList = { -3, -2 };
+
+		private CAIKeyboardAxis() : base(new SData[] {
+			new SData { caption = "Cursor keys", description = "Move with the cursor keys.", next = CAIKeyboardButton.instance },
+			new SData { caption = "Numpad", description = "Move with numpad 8, 2, 4 and 6.", next = CAIKeyboardButton.instance } }) { }
 
 		/// <summary>
 		/// <see cref="CAIKeyboardAxis"/>を初期化します。

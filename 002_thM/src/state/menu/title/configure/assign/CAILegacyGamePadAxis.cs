@@ -21,7 +21,11 @@ namespace brarozo.thM.state.menu.title.configure.assign
 		/// <summary>
 		/// ゲームパッドで使用可能な軸の一覧を表します。
 		/// </summary>
-		private readonly Int32[] axisList;
+		private readonly Int32[] axisList = { -1, 0 };
+
+		private CAILegacyGamePadAxis() : base(new SData[] {
+			new SData { caption = "Stick + Hat", description = "Move with the stick or the hat.", next = CAILegacyGamePadButton.instance },
+			new SData { caption = "Hat", description = "Move with the hat only.", next = CAILegacyGamePadButton.instance } }) { }
 
 		/// <summary>
 		/// <see cref="CAILegacyGamePadAxis"/>を初期化します。

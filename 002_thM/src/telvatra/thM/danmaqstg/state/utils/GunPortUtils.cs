@@ -12,7 +12,7 @@ namespace brarozo.thM.state.utils
 	/// <summary>
 	/// 銃口ユーティリティー
 	/// </summary>
-	class GunPortUtils
+	static class GunPortUtils
 	{
 		/// <summary>
 		/// 銃口データが割り当てられた銃口から弾を発射します。
@@ -32,7 +32,7 @@ namespace brarozo.thM.state.utils
 		/// </summary>
 		/// <param name="character">キャラクター</param>
 		/// <param name="eventList">イベントリスト</param>
-		public static void occurGunPortBulletEvent(CCharacter character, List<GunPortBulletEvent> eventList)
+		public static void occurGunPortBulletEvent(this CCharacter character, List<GunPortBulletEvent> eventList)
 		{
 			int count = character.counter;
 			foreach (GunPortBulletEvent gunPortBulletEvent in eventList)

@@ -13,6 +13,7 @@ using brarozo.thM.state.chr.shot;
 using brarozo.thM.state.chr.shot.anime;
 using brarozo.thM.state.chr.shot.marisa;
 using brarozo.thM.state.utils;
+using CStateStatic = brarozo.thM.state.chr.shot.anime.CStateStatic;
 using Microsoft.Xna.Framework;
 
 namespace brarozo.thM.state.chr.enemy.move.boss.marisa.Attack

@@ -22,6 +22,15 @@ namespace brarozo.thM.state.menu.title.configure
             <CEntity, object> instance = new CAIConfigureRoot();
 
         /// <summary>
+        /// 項目を設定します。
+        /// </summary>
+        private CAIConfigureRoot() : base(new SData[] {
+            new SData { caption = "Gameplay", description = "Lives, bombs and continues.", next = CAIGameplay.instance },
+            new SData { caption = "Audio", description = "Audio and volumes.", next = CAIAudio.instance },
+            new SData { caption = "Input", description = "Key repeat, devices and buttons.", next = CAIInput.instance },
+            new SData { caption = "Reset", description = "Reset the settings.", next = CAIResetRoot.instance } }) { }
+
+        /// <summary>
         /// このステートに所属する何かを初期化します。
         /// </summary>
         /// <param name="entity">エンティティ</param>

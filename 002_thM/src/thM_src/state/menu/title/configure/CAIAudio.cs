@@ -22,6 +22,12 @@ namespace brarozo.thM.state.menu.title.configure {
 		//=============================================================================
 		// メンバ変数。
 		private readonly System.Action<CPreferenceData>[] action;
+		private CAIAudio() : base(new SData[] {
+			new SData { caption = "Audio", description = "Audio on/off (from the next start)." },
+			new SData { caption = "BGM Volume", description = "Music volume." },
+			new SData { caption = "SE Volume", description = "Sound effect volume." } }) {
+			action = new System.Action<CPreferenceData>[] { onOffSE, addBGM, addSE };
+		}
 		//=============================================================================
 		// publicまたはinternal関数。
 		/// <remarks>

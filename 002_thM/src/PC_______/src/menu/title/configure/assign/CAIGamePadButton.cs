@@ -87,6 +87,8 @@ namespace brarozo.thM.state.menu.title.configure.assign
 		/// </summary>
 		public static readonly IState<CEntity, object> instance = new CAIGamePadButton();
 
+		private CAIGamePadButton() : base(assignData) { input = CInput.instance.gamePad.lowerInput; }
+
 		/// <summary>
 		/// 状態を初期化します。
 		/// </summary>

@@ -24,6 +24,13 @@ namespace brarozo.thM.state.menu.title.configure.assign
 		public static readonly IState<CEntity, object> instance = new CAIDevice();
 
 		/// <summary>
+		/// デバイスごとの項目を設定します。
+		/// </summary>
+		private CAIDevice() : base( Array.ConvertAll( ( EDevice[] )Enum.GetValues( typeof( EDevice ) ), d => new SData {
+			caption = d.ToString(), description = "Assign the buttons of this device.",
+			next = d == EDevice.keyboard ? CAIKeyboardAxis.instance : d == EDevice.legacy_gamepad ? CAILegacyGamePadAxis.instance : CAIGamePadAxis.instance } ) ) { }
+
+		/// <summary>
 		/// デバイスである列挙値の配列。
 		/// </summary>
 		private readonly EDevice[] devices = ( EDevice[] )Enum.GetValues( typeof( EDevice ) );

@@ -20,6 +20,8 @@ namespace brarozo.thM.state.menu.title.configure.assign
 		/// </summary>
 		public static readonly IState<CEntity, object> instance = new CAILegacyGamePadButton();
 
+		private CAILegacyGamePadButton() : base( assignData ) { input = CInput.instance.legacy.lowerInput; }
+
 		/// <summary>
 		/// DirectInput入力処理。
 		/// </summary>
@@ -56,7 +58,7 @@ namespace brarozo.thM.state.menu.title.configure.assign
 			if( selected + 1 < headingList.Count )
 			{
 				// GamePad : Buttons
-				Microsoft.DirectX.DirectInput.JoystickState state = input.nowInputState;
+				var state = input.nowInputState;
 				byte[] nowButtons = state.GetButtons();
 				byte[] prevButtons = input.prevInputState.GetButtons();
 				int index = nowButtons.Length;

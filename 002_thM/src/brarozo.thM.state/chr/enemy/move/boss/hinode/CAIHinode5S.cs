@@ -3,6 +3,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using brarozo.nineball.data;
 using brarozo.nineball.data.content;
+using brarozo.nineball.entity;
 using brarozo.nineball.state;
 using brarozo.thM.data;
 using brarozo.thM.entity.game.flyweight;
@@ -25,7 +26,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hinode
         public static readonly IState<CVariableOwner, object> instance = new CAIHinode5S();
         /// <summary>このクラスのコンストラクタ。</summary>
         private CAIHinode5S()
-            : base(2000000, 1.0f, (CCache<Texture2D>)CONTENT.texTextSpellCard2,
+            : base(2000000, 1.0f, CONTENT.texTextSpellCard2,
                 new Rectangle(0, 0x2a0, 502, 48))
         { }
         /// <summary>背景で使用する状態。</summary>

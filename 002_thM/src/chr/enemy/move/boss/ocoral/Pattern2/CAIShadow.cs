@@ -13,7 +13,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.ocoral.Pattern2 {
 		public override void setup(CEnemy entity, object privateMembers) {
 			base.setup(entity, privateMembers);
 			entity.aiList.Count = 1;
-			entity.aiList[0].nextState = ShadowChildState.instance;
+			entity.aiList[0].nextState = LaserOrbitState.instance;
 			entity.overAndKill = false;
 		}
 

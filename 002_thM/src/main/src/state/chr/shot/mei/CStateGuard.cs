@@ -86,7 +86,7 @@ namespace brarozo.thM.state.chr.shot.mei
 					}
 				}
 				Vector2 pos = entity.position;
-				CGizmoManager.instance.create(CStateExplode.enep, pos);
+				CGizmoManager.instance.create(gizmo.CStateExplode.enep, pos);
 				CGame.se.play(EAudioIndex.enep00.getAsset());
 				entity.kill();
 			}

@@ -34,6 +34,13 @@ namespace brarozo.thM.state.menu.title.game {
 		/// <summary>練習設定です。</summary>
 		public static readonly IState<CEntity, object> practice = new CAIStateSelectDifficulty();
 
+		/// <summary>項目を設定します。</summary>
+		private CAIStateSelectDifficulty() : base(new SData[] {
+			new SData { caption = "Easy", description = "For beginners.", next = CAISelectPlayer.instance },
+			new SData { caption = "Normal", description = "For ordinary players.", next = CAISelectPlayer.instance },
+			new SData { caption = "Hard", description = "For skilled players.", next = CAISelectPlayer.instance },
+			new SData { caption = "Lunatic", description = "For lunatics.", next = CAISelectPlayer.instance } }) { }
+
 		// メソッド -----
 
 		/// <summary>

@@ -30,7 +30,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hyuga
         /// CAIHyugaA2S型の新しいインスタンスを初期化します。
         /// </summary>
         private CAIHyugaA2S() :
-            base(2500000, 7f, CONTENT.texTextSpellCard2.cache(),
+            base(2500000, 7f, CONTENT.texTextSpellCard2.src,
             new Rectangle(0, 288, 324, 46))
         { }
 

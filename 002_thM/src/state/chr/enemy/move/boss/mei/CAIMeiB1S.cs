@@ -29,7 +29,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.mei
         /// CAIMeiB1S型の新しいインスタンスを初期化します。
         /// </summary>
         private CAIMeiB1S() :
-            base(2500000, 7f, CONTENT.texTextSpellCard1.cache(),
+            base(2500000, 7f, CONTENT.texTextSpellCard1.src,
             new Rectangle(0, 192, 464, 48))
         { }
 

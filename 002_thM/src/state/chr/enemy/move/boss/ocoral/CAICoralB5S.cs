@@ -26,7 +26,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.ocoral
         /// CAICoralB5S型の新しいインスタンスを初期化します。
         /// </summary>
         private CAICoralB5S() :
-            base(2500000, 7f, CONTENT.texTextSpellCard1.cache(),
+            base(2500000, 7f, CONTENT.texTextSpellCard1.src,
             new Rectangle(0, 720, 436, 46))
         { }
     }

@@ -29,7 +29,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hinode
 		/// </summary>
 		private CAIHinode7S()
 			: base(2000000, 1.0f,
-			CONTENT.texTextSpellCard2.Asset(), new Rectangle(0, 720, 448, 48))
+			CONTENT.texTextSpellCard2.src, new Rectangle(0, 720, 448, 48))
 		{
 		}
 

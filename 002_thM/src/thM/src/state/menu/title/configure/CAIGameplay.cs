@@ -28,6 +28,17 @@ internal sealed class CAIGameplay : CAIConfigureBase
     private readonly Action<CPreferenceData>[] action = null;
 
     /// <summary>
+    /// 項目と設定更新処理を設定します。
+    /// </summary>
+    private CAIGameplay() : base(new SData[] {
+        new SData { caption = "Lives", description = "Lives at the start (1-9)." },
+        new SData { caption = "Bombs", description = "Bombs at the start (1-9)." },
+        new SData { caption = "Continues", description = "Continues allowed (0-9)." } })
+    {
+        action = new Action<CPreferenceData>[] { plusLife, plusBomb, plusContinue };
+    }
+
+    /// <summary>
     /// 設定値を追加する処理を行います。
     /// </summary>
     /// <param name="d">設定データ。</param>

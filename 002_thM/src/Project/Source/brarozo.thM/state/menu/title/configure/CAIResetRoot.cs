@@ -15,6 +15,10 @@ namespace brarozo.thM.state.menu.title.configure
 		/// </summary>
 		public static readonly IState<CEntity, object> instance = new CAIResetRoot();
 
+		private CAIResetRoot() : base(new SData[] {
+			new SData { caption = "Reset Settings", description = "Reset the settings to the defaults.", next = CAIResetConfirm.configure },
+			new SData { caption = "Reset All", description = "Reset all data to the defaults.", next = CAIResetConfirm.all } }) { }
+
 		/// <summary>
 		/// 現在のステートを初期化します。
 		/// </summary>

@@ -17,14 +17,25 @@ namespace brarozo.thM.state.menu.title.game {
     /// 選択される可能性のあるステージリスト
     /// </summary>
     private readonly IState[] stageList = {
-      StageC91.instance,
-      StageC99.instance
+      CStage1.instance, CStage2.instance, CStage3.instance,
+      CStage4.instance, CStage5.instance, CStage6.instance
     };
 
     /// <summary>
     /// DIコンテナ用静的変数定義。
     /// </summary>
     public static readonly CAIStateBase instance = new CAIStateSelectStage();
+
+    /// <summary>
+    /// 項目を設定します。
+    /// </summary>
+    private CAIStateSelectStage() : base(new SData[] {
+      new SData { caption = "Stage 1", description = "Practice stage 1.", next = CAIStateSelectDifficulty.practice },
+      new SData { caption = "Stage 2", description = "Practice stage 2.", next = CAIStateSelectDifficulty.practice },
+      new SData { caption = "Stage 3", description = "Practice stage 3.", next = CAIStateSelectDifficulty.practice },
+      new SData { caption = "Stage 4", description = "Practice stage 4.", next = CAIStateSelectDifficulty.practice },
+      new SData { caption = "Stage 5", description = "Practice stage 5.", next = CAIStateSelectDifficulty.practice },
+      new SData { caption = "Stage 6", description = "Practice stage 6.", next = CAIStateSelectDifficulty.practice } }) { }
 
     /// <summary>
     /// 移行直後に呼ばれます。

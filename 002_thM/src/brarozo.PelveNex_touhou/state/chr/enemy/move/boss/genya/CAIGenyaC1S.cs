@@ -3,7 +3,7 @@ using brarozo.nineball.entity;
 using brarozo.nineball.state;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
-using brarozo.thM.state.chr.enemy.move.boss.genya.ShotBurst;
+using brarozo.thM.state.chr.enemy.move.boss.genya.ai8;
 using brarozo.thM.data;
 using brarozo.thM.state.chr.item;
 using brarozo.thM.entity.game.flyweight.chr;
@@ -29,7 +29,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.genya
 
         protected override IState stateSpellBG { get { return CAISpellBG.instance; } }
 
-        protected override IState stateFirstBullet { get { return ShotBurstState.instance; } }
+        protected override IState stateFirstBullet { get { return GenyaShotBurstState.BackwardBurst; } }
 
         public override void teardown(CVariableOwner entity, object privateMembers, IState nextState)
         {

@@ -87,7 +87,7 @@ namespace brarozo.thM.state.chr.shot.mei
 					}
 					shot.velocity = aimX * 4;
 				}
-				CGizmoManager.instance.create(CStateExplode.enep, entity.position);
+				CGizmoManager.instance.create(gizmo.CStateExplode.enep, entity.position);
 				CGame.se.play(EAudioIndex.enep00.getAsset());
 				entity.kill();
 			}

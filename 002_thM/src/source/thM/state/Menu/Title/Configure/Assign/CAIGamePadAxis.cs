@@ -28,6 +28,12 @@ namespace brarozo.thM.state.menu.title.configure.assign {
 		public static readonly IState<CEntity, object> instance =
 			new CAIGamePadAxis();
 
+		private CAIGamePadAxis() : base(new SData[] {
+			new SData { caption = "D-pad", description = "Move with the D-pad.", next = CAIGamePadButton.instance },
+			new SData { caption = "Left stick", description = "Move with the left stick.", next = CAIGamePadButton.instance },
+			new SData { caption = "Right stick", description = "Move with the right stick.", next = CAIGamePadButton.instance },
+			new SData { caption = "D-pad + Stick", description = "Move with the D-pad or the left stick.", next = CAIGamePadButton.instance } }) { }
+
 		// メソッド -----
 
 		/// <summary>

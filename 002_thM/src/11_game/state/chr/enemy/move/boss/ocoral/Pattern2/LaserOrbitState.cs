@@ -112,7 +112,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.ocoral.Pattern2 {
         private void laser( CEnemy enemy ) {
             CGame.se.play( EAudioIndex.lazer00.getAsset() );
             CLaser laser = ( ( CLaser )
-                CLaserManager.enemy.create( state.chr.enemy.CAILaser.instance,
+                CLaserManager.enemy.create( CAILaser.instance,
                 state.chr.laser.CStateGraphics.whiteCard, enemy.position, new Vector2( 24.0f, 0.0f ) ) );
             laser.parent = enemy;
             laser.delay = 5;

@@ -26,7 +26,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hinode
 		/// <see cref="CAIHinode4S"/> の新しいインスタンスを初期化します。
 		/// </summary>
 		private CAIHinode4S() : base(2000000, 1.0f,
-			(CCache<Texture2D>)CONTENT.texTextSpellCard2,
+			CONTENT.texTextSpellCard2,
 			new Rectangle(0 * 0x10, 39 * 0x10, 27 * 0x10, 3 * 0x10))
 		{
 		}

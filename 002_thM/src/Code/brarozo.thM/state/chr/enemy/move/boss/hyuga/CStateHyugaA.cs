@@ -63,15 +63,15 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hyuga
 		private static System.Func<int, byte> fullBright = full;
 
 		public static readonly CAISpellBGBase normal =
-			new CAISpellBG(fadeInBright, (CCache<Texture2D>)CONTENT.texSpellback7);
+			new CAISpellBG(fadeInBright, CONTENT.texSpellBGHyuga1);
 
 		public static readonly CAISpellBGBase reverse =
-			new CAISpellBG(fullBright, (CCache<Texture2D>)CONTENT.texSpellback4);
+			new CAISpellBG(fullBright, CONTENT.texSpellBGHyuga2);
 
 		/// <summary>
 		/// 描画レイヤー。
 		/// </summary>
-		private static readonly float layer = brarozo.nineball.util.math.CInterpolate.lerpLinear(float.MaxValue, float.MinValue, (int)brarozo.nineball.data.ELayer.OPTION_BEHIND3, 0x63);
+		private static readonly float layer = ELayer.background.getLayer();
 
 		/// <summary>
 		/// 明るさを変更する関数を取得します。

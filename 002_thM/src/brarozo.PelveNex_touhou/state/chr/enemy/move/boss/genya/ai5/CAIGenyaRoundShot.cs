@@ -53,7 +53,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.genya.ai5
                 CGame.se.play(EAudioIndex.tan01.getAsset());
                 CEnemy enemy = (CEnemy)entity.owner;
                 CPatternShot._roundShot01(enemy.position, new Vector2(0, 2.7f), 12, 5,
-                    CAIShot.instance, CStateStatic.aquaRing);
+                    Pattern2.CAIShot.instance, CStateStatic.aquaRing);
             }
         }
 

@@ -32,7 +32,7 @@ namespace brarozo.thM.state.chr.enemy.move.zako.f00.f5
             entity.maxLife = 222;
             entity.decay = 1.0f;
             entity.aiList.Count = 1;
-            entity.aiList[0].nextState = _1.instance;
+            entity.aiList[0].nextState = BirdShadowState.instance;
 
             base.setup(entity, privateMembers);
         }

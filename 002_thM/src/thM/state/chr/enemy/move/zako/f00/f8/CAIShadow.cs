@@ -49,7 +49,7 @@ namespace brarozo.thM.state.chr.enemy.move.zako.f00.f8
         {
             const float RADIUS = 28.0f;
 
-            CEnemy parent = entity.parent;
+            CEnemy parent = (CEnemy)entity.parent;
             if (parent != null)
             {
                 Vector2 parentPos = parent.position;

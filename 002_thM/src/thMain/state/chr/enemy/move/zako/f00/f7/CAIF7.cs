@@ -73,7 +73,7 @@ namespace brarozo.thM.state.chr.enemy.move.zako.f00.f7
         /// </param>
         public override void setup(CEnemy entity, object privateMembers)
         {
-            float difficulty = CVolatileData.difficulty;
+            float difficulty = (float)CVolatileData.difficulty;
             entity.maxLife = maxLife;
             entity.aiList.Count = 1;
             entity.aiList[0].nextState = ShadowAI.instance;

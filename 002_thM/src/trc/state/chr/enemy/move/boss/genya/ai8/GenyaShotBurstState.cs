@@ -58,7 +58,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.genya.ai8 {
 			if (counter % 3 == 0) {
 				CGame.se.play(EAudioIndexExtension.getAsset(EAudioIndex.tan00));
 				if (counter / 3 >= 10 && entity.nextState == null) {
-					entity.nextState = LaserRingState.instance;
+					entity.nextState = Pattern10.LaserRingState.instance;
 				}
 				CEnemy boss = (CEnemy)entity.owner;
 				Vector2 position = boss.position;

@@ -5,7 +5,7 @@ using brarozo.thM.data;
 using brarozo.thM.entity.game.flyweight.chr;
 using brarozo.thM.entity.game.flyweight.chr.ai;
 using brarozo.thM.entity.game.manager;
-using brarozo.thM.state.chr.enemy.move.boss.genya.ai6;
+using brarozo.thM.state.chr.enemy.move.boss.genya.Pattern1;
 
 namespace brarozo.thM.state.chr.enemy.move.boss.genya {
   /// <summary>
@@ -28,7 +28,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.genya {
       CEntity ai = EBossAI.pattern.getEntity(owner);
       ai.nextState = CAIList.reserved;
       ai.commitNextState(false);
-      ai.nextState = GenyaPatternOneState.instance;
+      ai.nextState = RandomFallShotState.instance;
       ai.delayChangeState = 120;
       CGauge.instance.timer = 40;
       CGauge.instance.startTimer();

@@ -13,6 +13,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hyuga.Orbit {
 	using brarozo.thM.state.chr.enemy.anime;
 	using brarozo.thM.state.chr.shot;
 	using brarozo.thM.state.chr.shot.anime;
+	using CStateStatic = brarozo.thM.state.chr.shot.anime.CStateStatic;
 	using Microsoft.Xna.Framework;
 
 	/// <summary>

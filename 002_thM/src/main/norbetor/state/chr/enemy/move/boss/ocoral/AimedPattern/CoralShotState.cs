@@ -50,7 +50,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.ocoral.AimedPattern
 				CGame.se.play(EAudioIndex.tan00.getAsset());
 				CShot shot = CShotManager.enemy.createDelayShot(
 					CStateShotDefault.enemy,
-					shot.anime.CStateStatic.redCard,
+					chr.shot.anime.CStateStatic.redCard,
 					enemy.position,
 					5);
 				float speed = MathHelper.Lerp(1.0f, 4.0f, amount);

@@ -57,7 +57,7 @@ namespace brarozo.thM.state.chr.enemy.move.zako.Wave00.Wave4.ai
 				{
 					CShot shot = CShotManager.enemy.createDelayShot(
 						CStateShotDefault.enemy,
-						shot.anime.CStateStatic.orangeMicro,
+						chr.shot.anime.CStateStatic.orangeMicro,
 						enemy.position);
 					shot.vector2Angle = shot.convertToAngleNOOP;
 					shot.velocity = Vector2.UnitY * 2.0f;

@@ -83,7 +83,7 @@ namespace brarozo.thM.state.chr.enemy.move.zako.f00.f5.ai {
                 created.velocity = ( Vector2.Transform( dir * 6.5f, rotate ) );
             }
             if( counter >= LIMIT ) {
-                entity.nextState = enemy.position.Y > CFrame.instance.fieldArea.Bottom - 128 ? CAIList.reserved : _1.instance;
+                entity.nextState = enemy.position.Y > CFrame.instance.fieldArea.Bottom - 128 ? CAIList.reserved : instance;
             }
         }
 

@@ -23,7 +23,8 @@ namespace brarozo.thM.state.chr.enemy.move.zako.f10.f10 {
       BlackParentFirst = new CAIF10(null, CStateFairy.blackNE),
       BlackAttackerSecond = new CAIF10(ExpiringToggleState.LongTimer, CStateFairy.blackNA),
       GreenAttackerSecond = new CAIF10(ExpiringToggleState.LongTimer, CStateFairy.greenNA),
-      RedParentSecond = new CAIF10(AimedWideShotState.instance, CStateFairy.redNE);
+      RedParentSecond = new CAIF10(AimedWideShotState.instance, CStateFairy.redNE),
+      P3 = new CAIF10(ExpiringSwitchState.LongExpiry, CStateFairy.purpleNE);
 
     /// <summary>
     /// 取り巻きキャラクターの配置間隔(ピクセル単位)
@@ -91,7 +92,7 @@ namespace brarozo.thM.state.chr.enemy.move.zako.f10.f10 {
       entity.hitAreaB = -1.0f;
       entity.aiList.Count = 2;
       entity.aiList[(int)EZakoAI.attack].nextState = stateAttack;
-      entity.aiList[(int)EZakoAI.move].nextState = _move1.instance;
+      entity.aiList[(int)EZakoAI.move].nextState = EntryMoveState.instance;
       base.setup(entity, privateMembers);
     }
     /// <summary>

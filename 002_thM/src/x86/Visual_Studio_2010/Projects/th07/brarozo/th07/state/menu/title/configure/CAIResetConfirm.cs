@@ -24,6 +24,10 @@ namespace brarozo.thM.state.menu.title.configure
 		/// 項目 全初期化のインスタンス
 		/// </summary>
 		public static readonly IState<CEntity, object> all = new CAIResetConfirm();
+
+		private CAIResetConfirm() : base(new SData[] {
+			new SData { caption = "Yes", description = "Reset now." },
+			new SData { caption = "No", description = "Keep the current data." } }) { }
 		#endregion
 
 		#region メソッド

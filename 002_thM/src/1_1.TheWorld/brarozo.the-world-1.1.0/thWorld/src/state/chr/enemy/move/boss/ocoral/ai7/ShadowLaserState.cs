@@ -8,6 +8,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.ocoral.ai7
     using brarozo.thM.data;
     using brarozo.thM.entity.game.flyweight;
     using brarozo.thM.entity.game.flyweight.chr;
+    using brarozo.thM.entity.game.flyweight.chr.ai;
     using brarozo.thM.entity.game.manager;
     using brarozo.thM.state.chr.enemy.move.boss.ocoral.ai7;
     using brarozo.thM.state.chr.laser;

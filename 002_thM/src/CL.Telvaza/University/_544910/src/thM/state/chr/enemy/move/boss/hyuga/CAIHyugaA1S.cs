@@ -22,7 +22,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hyuga {
 		private CAIHyugaA1S(
 		) : base(
 			2500000, 7,
-			CONTENT.texTextSpellCard2.asset, new Rectangle(0, 144, 586, 46)) {
+			CONTENT.texTextSpellCard2.src, new Rectangle(0, 144, 586, 46)) {
 		}
 
 		/// <summary>

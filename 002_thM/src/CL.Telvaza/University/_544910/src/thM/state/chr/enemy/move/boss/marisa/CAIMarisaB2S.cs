@@ -21,7 +21,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.marisa {
 		private CAIMarisaB2S(
 		) : base(
 			2000000, 7,
-			CONTENT.texTextSpellCard1.asset, new Rectangle(0, 96, 402, 48)) {
+			CONTENT.texTextSpellCard1.src, new Rectangle(0, 96, 402, 48)) {
 		}
 
 		/// <summary>

@@ -11,6 +11,7 @@ using brarozo.thM.entity.game.flyweight;
 using brarozo.thM.entity.game.flyweight.chr;
 using brarozo.thM.state.chr.laser;
 using brarozo.thM.state.chr.laser.marisa;
+using CStateLaser = brarozo.thM.state.chr.laser.marisa.CStateLaser;
 using brarozo.thM.state.chr.shot;
 using brarozo.thM.state.chr.shot.anime;
 using brarozo.thM.state.utils;

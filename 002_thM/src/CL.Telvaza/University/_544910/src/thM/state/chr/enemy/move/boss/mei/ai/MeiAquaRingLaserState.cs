@@ -10,6 +10,7 @@ using brarozo.thM.entity.game.flyweight;
 using brarozo.thM.entity.game.flyweight.chr;
 using brarozo.thM.state.chr.laser;
 using brarozo.thM.state.chr.laser.mei;
+using CStateLaser = brarozo.thM.state.chr.laser.mei.CStateLaser;
 using brarozo.thM.state.chr.shot.anime;
 using brarozo.thM.state.chr.shot;
 using Microsoft.Xna.Framework;

@@ -1,0 +1,5 @@
+namespace brarozo.thM.data
+{
+	/// <summary>ザコの思考AIの AIリスト上の番号</summary>
+	enum EZakoAI { attack, move }
+}
