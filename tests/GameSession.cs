@@ -39,8 +39,10 @@ namespace thM.Tests
 				{
 					session.WaitFor(() => CGame.instance != null, 60);
 					foreach (string key in heldFromStart) session.Down(key);
-					// Xvfb has no window manager: give the game's window the keyboard focus, as a desktop would.
-					xdotool("search", "--sync --onlyvisible --pid " + Environment.ProcessId + " . windowfocus --sync");
+					// Xvfb has no window manager: give the game's window the keyboard focus as soon as it shows, as a desktop would.
+					string window = null;
+					while (string.IsNullOrEmpty(window)) window = xdotool("search", "--onlyvisible --pid " + Environment.ProcessId + " .").Split('\n')[0];
+					xdotool("windowfocus", window);
 					session.WaitFor(() => CGame.instance.IsActive, 60);
 					script(session);
 				}
@@ -94,39 +96,21 @@ namespace thM.Tests
 			}
 		}
 
-		/// <summary>
-		/// Holds a key down until Up (or the end of the session). The press is sent again every
-		/// few frames, so that the window sees it held even if it gains the focus later.
-		/// </summary>
-		public void Down(string key)
-		{
-			lock (held) held.Add(key);
-			new Thread(() =>
-			{
-				while (true)
-				{
-					lock (held) if (!held.Contains(key)) break;
-					xdotool("keyup", key);
-					xdotool("keydown", key);
-					Thread.Sleep(10);
-				}
-			}) { IsBackground = true }.Start();
-		}
+		/// <summary>Holds a key down until Up (or the end of the session).</summary>
+		public void Down(string key) { xdotool("keydown", key); held.Add(key); }
 
-		public void Up(string key)
-		{
-			lock (held) held.Remove(key);
-			Thread.Sleep(60);
-			xdotool("keyup", key);
-		}
+		public void Up(string key) { xdotool("keyup", key); held.Remove(key); }
 
 		public void Sleep(int milliseconds) => Thread.Sleep(milliseconds);
 
-		private static void xdotool(string verb, string args)
+		private static string xdotool(string verb, string args)
 		{
-			using (var p = Process.Start(new ProcessStartInfo("xdotool", verb + " " + args) { UseShellExecute = false }))
+			var info = new ProcessStartInfo("xdotool", verb + " " + args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+			using (var p = Process.Start(info))
 			{
+				string output = p.StandardOutput.ReadToEnd();
 				p.WaitForExit();
+				return output;
 			}
 		}
 	}

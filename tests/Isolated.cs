@@ -8,7 +8,9 @@ namespace thM.Tests
 {
 	/// <summary>
 	/// MonoGame runs one Game a process: each test that starts the game runs its body in a child
-	/// process of this test assembly (see Main), and the test passes when the child does.
+	/// process of this test assembly (see Main), on a display of its own (Xvfb, whose keyboard
+	/// repeats a held key quickly, so that a key held from the start reaches the window as soon as
+	/// it shows) with silent audio; the test passes when the child does.
 	/// </summary>
 	internal static class Isolated
 	{
@@ -22,17 +24,21 @@ namespace thM.Tests
 				body();
 				return;
 			}
-			var info = new ProcessStartInfo("dotnet")
+			var info = new ProcessStartInfo("xvfb-run")
 			{
 				UseShellExecute = false,
 				RedirectStandardOutput = true,
 				RedirectStandardError = true,
 			};
-			info.ArgumentList.Add("exec");
+			foreach (string arg in new[] { "-a", "-s", "-screen 0 1024x768x24 -ardelay 20 -arinterval 5", "dotnet", "exec" })
+			{
+				info.ArgumentList.Add(arg);
+			}
 			info.ArgumentList.Add(typeof(Isolated).Assembly.Location);
 			info.ArgumentList.Add(test.GetType().FullName);
 			info.ArgumentList.Add(name);
 			info.Environment[VARIABLE] = id;
+			info.Environment["ALSOFT_DRIVERS"] = "null";
 			using (var child = Process.Start(info))
 			{
 				var output = child.StandardOutput.ReadToEndAsync();

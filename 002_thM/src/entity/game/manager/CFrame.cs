@@ -132,6 +132,63 @@ namespace brarozo.thM.entity.game.manager
 
 		#endregion
 
+		#region コンストラクタ
+
+		/// <summary>
+		/// コンストラクタ。
+		/// </summary>
+		private CFrame()
+		{
+			centerV2 = new Vector2(center.X, center.Y);
+			texFrame = CONTENT.texFrame;
+			texItem = CONTENT.texDotItem;
+			sprite = CGame.sprite;
+			layerFrame = ELayer.frameInfomation.getLayer();
+			layerFrameInfo = layerFrame + ELayerExtention.GAP_TITHE;
+			layerPower = layerFrameInfo;
+			taskManager = new CTaskManager();
+			hiScore = createFont(100F);
+			score = createFont(124F);
+			points = createFont(250F);
+			graze = createFont(274F);
+			powerColor = createColors(Color.DarkRed, Color.Red);
+			fullPowerColor = createColors(Color.Orange, Color.Yellow);
+		}
+
+		/// <summary>
+		/// 右欄の数値表示用フォントを生成します。
+		/// </summary>
+		/// <param name="y">表示位置のY座標。</param>
+		/// <returns>フォント。</returns>
+		private CFont createFont(float y)
+		{
+			CFont font = new CFont(CONTENT.texFontTimer);
+			font.pos = new Vector2(620F, y);
+			font.alignHorizontal = EAlign.FAR;
+			font.sprite = sprite;
+			font.layer = layerFrameInfo;
+			taskManager.Add(font);
+			return font;
+		}
+
+		/// <summary>
+		/// パワーゲージの色配列を生成します。
+		/// </summary>
+		/// <param name="from">始点の色。</param>
+		/// <param name="to">中間点の色。</param>
+		/// <returns>色配列。</returns>
+		private static System.Collections.Generic.List<Color> createColors(Color from, Color to)
+		{
+			var result = new System.Collections.Generic.List<Color>();
+			for (int i = 0; i < POWER_ANIME_INTERVAL; i++)
+			{
+				result.Add(Color.Lerp(from, to, (float)Math.Sin(i * Math.PI / POWER_ANIME_INTERVAL)));
+			}
+			return result;
+		}
+
+		#endregion
+
 		#region ITask メンバ
 
 		/// <summary>

@@ -27,6 +27,7 @@ namespace brarozo.thM.entity.menu
 		{
 			this.text = text;
 			sprite = CGame.sprite;
+			layer = data.ELayerExtention.getLayer(data.ELayer.windowInfomation);
 			nextState = CStateWait.instance;
 		}
 
