@@ -14,7 +14,7 @@ namespace thM.Tests
 	/// Starts the game through CGame.Main on the test thread and plays it from a script thread,
 	/// sending real key events to its window (xdotool), as a player would.
 	/// </summary>
-	internal sealed class GameSession
+	internal sealed partial class GameSession
 	{
 		/// <summary>The save folder that CGame.Main builds.</summary>
 		public static string SaveDir => Path.Combine(

@@ -174,9 +174,10 @@ namespace brarozo.nineball.entity
 			currentState.draw(this, privateMembers, gameTime);
 		}
 
-		/// <summary>現在の状態を終わらせ、空の状態にします。</summary>
+		/// <summary>現在の状態を終わらせ、空の状態とカウンタ0に戻します。</summary>
 		public virtual void Dispose()
 		{
+			resetCounter();
 			if (currentState != CState.empty)
 			{
 				currentState.teardown(this, privateMembers, CState.empty);

@@ -53,7 +53,7 @@ namespace brarozo.nineball.data.input
 	[Flags]
 	public enum EDevice
 	{
-		keyboard = 1, gamePad = 2, GamePad = gamePad, legacy_gamepad = 4, any_gamepad = gamePad | legacy_gamepad,
+		keyboard = 1, GamePad = 2, legacy_gamepad = 4,
 	}
 
 	/// <summary>ゲームパッドのボタン（UP は押されていないこと）。</summary>

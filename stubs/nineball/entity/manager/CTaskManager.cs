@@ -74,9 +74,11 @@ namespace brarozo.nineball.entity.manager
 			tasks.ForEach(action);
 		}
 
-		/// <summary>全タスクと予約を捨て、空の状態にします。タスク自体は破棄しません。</summary>
+		/// <summary>登録済みのタスクを破棄し、全タスクと予約を捨てて空の状態にします。</summary>
 		public override void Dispose()
 		{
+			commit();
+			tasks.ForEach(task => task.Dispose());
 			tasks.Clear();
 			Clear();
 			clearReserved = false;

@@ -39,7 +39,7 @@ namespace brarozo.nineball.util.collection.input
 		public readonly CInputDevice<CLegacyInput> legacy = new CInputDevice<CLegacyInput>();
 
 		/// <summary>読み取るデバイス。</summary>
-		public EDevice activeDevice = EDevice.keyboard | EDevice.any_gamepad;
+		public EDevice activeDevice = EDevice.keyboard | EDevice.GamePad;
 
 		/// <summary>スティックの感度の取得元。initializeSensitivity で反映します。</summary>
 		public Func<ControllerSensitivity> sensitivity = () => ControllerSensitivity.Medium;
@@ -52,7 +52,7 @@ namespace brarozo.nineball.util.collection.input
 			gamePad.lowerInput = new CXNAInput<GamePadState>(() => GamePad.GetState(PlayerIndex.One, GamePadDeadZone.None),
 				(l, r) => GamePad.SetVibration(PlayerIndex.One, l, r));
 			List<CLegacyInput> list = CLegacyInputCollection.instance.inputList;
-			legacy.lowerInput = list.Count > 0 ? list[0] : null;
+			legacy.lowerInput = list.Count > 0 ? list[0] : new CLegacyInput(0);
 			initializeSensitivity();
 		}
 
@@ -86,7 +86,7 @@ namespace brarozo.nineball.util.collection.input
 			}
 			int[] ak = keyboard.assign, ap = gamePad.assign, al = legacy.assign;
 			bool useKeyboard = ak != null && (activeDevice & EDevice.keyboard) != 0;
-			bool usePad = ap != null && (activeDevice & EDevice.gamePad) != 0;
+			bool usePad = ap != null && (activeDevice & EDevice.GamePad) != 0;
 			bool useJoy = al != null && joy != null && (activeDevice & EDevice.legacy_gamepad) != 0;
 			KeyboardState k = kb.nowInputState;
 			GamePadState p = pad.nowInputState;

@@ -59,7 +59,7 @@ namespace brarozo.thM.state.menu.title.configure
 			new SData { caption = "Device", description = "Input devices in use." },
 			new SData { caption = "Assign", description = "Assign the buttons of a device." } })
 		{
-			EDevice all = EDevice.keyboard | EDevice.any_gamepad | EDevice.legacy_gamepad;
+			EDevice all = EDevice.keyboard | EDevice.GamePad | EDevice.legacy_gamepad;
 			devices = new EDevice[] { all, EDevice.keyboard, EDevice.keyboard | EDevice.GamePad, EDevice.keyboard | EDevice.legacy_gamepad };
 			String[] names = { "All", "Keyboard", "Key+Pad", "Key+Legacy" };
 			activeDeviceDescription = new String[(Int32)all + 1];
@@ -131,7 +131,7 @@ namespace brarozo.thM.state.menu.title.configure
 				Array.FindLastIndex(devices, (v) => v == data.activeDevice) + 1,
 				0, devices.Length)];
 			if (CLegacyInputCollection.instance.inputList.Count == 0
-				&& (data.activeDevice & EDevice.gamePad) > 0)
+				&& (data.activeDevice & EDevice.GamePad) > 0)
 			{
 				selectNextDevice(data);
 			}

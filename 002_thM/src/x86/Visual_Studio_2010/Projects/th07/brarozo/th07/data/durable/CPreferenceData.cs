@@ -155,7 +155,7 @@ namespace brarozo.thM.data.durable
 			keyRepeatDelay = 30;
 			keyRepeatInterval = 5;
 			activeDevice = EDevice.keyboard |
-				EDevice.any_gamepad | EDevice.legacy_gamepad;
+				EDevice.GamePad | EDevice.legacy_gamepad;
 			gamePadIndex = PlayerIndex.One;
 			legacyPadGUID = Guid.Empty;
 			sensitivity = ControllerSensitivity.Medium;

@@ -137,6 +137,7 @@ namespace brarozo.thM.state.scene.title
 			aiMenu.nextState = CAIStateMain.instance;
 			version.gradationMode = false;
 			version.sprite = CGame.sprite;
+			version.nextState = nineball.state.fonts.CStateGradation.instance;
 			localTaskManager.Add(aiFade);
 			localTaskManager.Add(aiMenu);
 			localTaskManager.Add(version);
