@@ -124,8 +124,8 @@ namespace brarozo.nineball.entity
 		/// <summary>
 		/// 予約された状態へ直ちに移ります。
 		/// </summary>
-		/// <param name="setup">新しい状態の開始処理を実行するならtrue。</param>
-		public void commitNextState(bool setup = true)
+		/// <param name="teardown">今の状態の終了処理を実行するならtrue。</param>
+		public void commitNextState(bool teardown = true)
 		{
 			IState next = reserved;
 			if (next == null)
@@ -134,14 +134,14 @@ namespace brarozo.nineball.entity
 			}
 			reserved = null;
 			delayChangeState = 0;
-			currentState.teardown(this, privateMembers, next);
+			if (teardown)
+			{
+				currentState.teardown(this, privateMembers, next);
+			}
 			previousState = currentState;
 			currentState = next;
 			lastStateChangeCounter = counter;
-			if (setup)
-			{
-				next.setup(this, privateMembers);
-			}
+			next.setup(this, privateMembers);
 			if (changedState != null)
 			{
 				changedState(this, new CEventChangedState(previousState, next));

@@ -53,7 +53,7 @@ namespace brarozo.nineball.state.manager
 	using Microsoft.Xna.Framework;
 
 	/// <summary>
-	/// 予約されたコルーチンを開始し、実行中の全コルーチンを1ステップ進め、終わったものを外す状態。
+	/// 予約されたコルーチンを開始し、実行中の全コルーチンを1ステップ進め、終わったものを外し、その間に予約されたものを次の更新から実行する状態。
 	/// </summary>
 	public sealed class CStateCoRoutineManager : CState<CCoRoutineManager, object>
 	{
@@ -73,6 +73,8 @@ namespace brarozo.nineball.state.manager
 					running.Remove(coRoutine);
 				}
 			}
+			running.AddRange(entity.reserved);
+			entity.reserved.Clear();
 		}
 	}
 }

@@ -4,6 +4,7 @@ using brarozo.nineball.state;
 using brarozo.nineball.util.math;
 using brarozo.thM.core;
 using brarozo.thM.data;
+using brarozo.thM.entity.game.manager.talk;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
@@ -64,6 +65,7 @@ namespace brarozo.thM.state.manager.talk.window
             if (entity.counter >= INTERVAL)
             {
                 entity.nextState = this == fadein ? CAIShow.instance : CState.empty;
+                if (this == fadeout) CEventManager.instance.Dispose();
             }
         }
 

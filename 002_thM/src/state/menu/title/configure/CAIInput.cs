@@ -131,7 +131,7 @@ namespace brarozo.thM.state.menu.title.configure
 				Array.FindLastIndex(devices, (v) => v == data.activeDevice) + 1,
 				0, devices.Length)];
 			if (CLegacyInputCollection.instance.inputList.Count == 0
-				&& (data.activeDevice & EDevice.GamePad) > 0)
+				&& (data.activeDevice & EDevice.legacy_gamepad) > 0)
 			{
 				selectNextDevice(data);
 			}

@@ -29,9 +29,20 @@ internal sealed class CAIInput : CAIBase
     private CAIInput() : base(@"入力機能の初期化") { }
 
     /// <summary>
-    /// 設定データのキー アサイン・使用デバイス・感度を入力機能に渡し、毎フレーム更新させます。
+    /// 入力機能を設定データに合わせ、毎フレーム更新させます。
     /// </summary>
     public override void initialize()
+    {
+        CInput input = CInput.instance;
+        input.sensitivity = () => CGame.preferenceData.data.sensitivity;
+        apply();
+        new CGameComponent(CGame.instance, input, true);
+    }
+
+    /// <summary>
+    /// 設定データのキー アサイン・使用デバイス・感度を入力機能に反映します (設定の初期化後にも呼ばれます)。
+    /// </summary>
+    public static void apply()
     {
         CPreferenceData pref = CGame.preferenceData.data;
         CInput input = CInput.instance;
@@ -39,9 +50,7 @@ internal sealed class CAIInput : CAIBase
         input.gamePad.assign = pref.assignGamePad;
         input.legacy.assign = pref.assignLegacyGamePad;
         input.activeDevice = pref.activeDevice;
-        input.sensitivity = () => CGame.preferenceData.data.sensitivity;
         input.initializeSensitivity();
-        new CGameComponent(CGame.instance, input, true);
     }
 }
 }

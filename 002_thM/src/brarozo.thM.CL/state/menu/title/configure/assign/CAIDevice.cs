@@ -1,6 +1,7 @@
 using System;
 using brarozo.nineball.data.input;
 using brarozo.nineball.entity;
+using brarozo.nineball.entity.input;
 using brarozo.nineball.state;
 using brarozo.nineball.state.manager.task;
 using brarozo.nineball.util;
@@ -52,10 +53,10 @@ namespace brarozo.thM.state.menu.title.configure.assign
 					lockedList.Add( index );
 					if( index == selected ) { ++selected; }
 				}
-				if( item == EDevice.GamePad )
+				if( item != EDevice.keyboard )
 				{
 					GamePadState padState = GamePad.GetState( PlayerIndex.One );
-					bool isConnected = padState.IsConnected;
+					bool isConnected = item == EDevice.GamePad ? padState.IsConnected : CLegacyInputCollection.instance.inputList.Count > 0;
 					if( !isConnected )
 					{
 						lockedList.Add( index );

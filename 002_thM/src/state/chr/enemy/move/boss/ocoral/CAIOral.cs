@@ -19,7 +19,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.ocoral
 			entity.invincible = true;
 			entity.maxLife = 65535;
 			entity.linkDamageDecay = 1f;
-			entity.aiList.Count = 1;
+			entity.aiList.Count = 3;
 			entity.aiList[0].nextState = Pattern0.HomeMoveState.oral;
 			base.setup(entity, privateMembers);
 			entity.decay = 0f;

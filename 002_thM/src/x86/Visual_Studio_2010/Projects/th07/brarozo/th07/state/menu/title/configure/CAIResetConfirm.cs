@@ -66,6 +66,8 @@ namespace brarozo.thM.state.menu.title.configure
 				{
 					CGame.preferenceData.data.reset();
 					CGame.preferenceData.save();
+					scene.initialize.CAIInput.apply();
+					scene.initialize.CAIAudio.setVolume();
 				}
 				remove(true);
 			}
