@@ -56,9 +56,10 @@ using Microsoft.Xna.Framework;
 			bool[]	extra	= CReleaseData.extra;
 			int[]	stage	= CReleaseData.stage;
 			int		number	= CAIStateSelectStage.instance.selected + 1;
+			locked.Clear();
 			for(int j = caption.Count; 0 <= --j; ) if(
-				(CAIStateMain.instance.extra && extra[j]) ||
-				(CAIStateMain.instance.practice && number < stage[j])) locked.Add(j);
+				(CAIStateMain.instance.extra && !extra[j]) ||
+				(CAIStateMain.instance.practice && number > stage[j])) locked.Add(j);
 			base.setup(entity, privateMembers);
 		}
 

@@ -41,6 +41,7 @@ namespace brarozo.thM.state.menu.title
 		{
 			// 明度下げ
 			CSceneTitle.bright = 0.8f;
+			locked.Remove(1);
 			if(!CReleaseData.allowExtra) {
 				locked.Add(1);
 			}
