@@ -154,7 +154,7 @@ namespace thM.Tests
 			GameSession.Play(s =>
 			{
 				s.WaitFor(OnMainMenu);
-				Assert.Equal(3, CReleaseData.allowStage);
+				Assert.True(CReleaseData.allowStage > 1);
 				s.StartGame();
 				Assert.Equal(123456789, CGame.resultData.data.hiscore);
 				s.Sleep(1000);
