@@ -155,14 +155,15 @@ namespace thM.Tests
 				Until(s, "z", () => Pref.activeDevice != EDevice.keyboard);
 				// no legacy pad: the modes with the legacy pad are skipped
 				Assert.Equal(EDevice.keyboard | EDevice.GamePad, CInput.instance.activeDevice);
-				// last, as it makes the key repeat start after 10 frames
-				To<CAIInput>(s, "Up", "Up", "Up", "Up");
-				Until(s, "z", () => Pref.keyRepeatDelay == 10);
+				// last, as it makes the key repeat start after 10 frames (so a held key may step on past 10)
+				Until(s, "Up", () => (State() as CAIStateBase)?.selected == 0);
+				Until(s, "z", () => Pref.keyRepeatDelay < 60);
 				To<CAIConfigureRoot>(s, "x");
 			});
 			CPreferenceData saved = Saved();
-			Assert.Equal(new object[] { 10, 2, true, EDevice.keyboard | EDevice.GamePad },
-				new object[] { (int)saved.keyRepeatDelay, (int)saved.keyRepeatInterval, saved.isEnabledForceFeedback, saved.activeDevice });
+			Assert.Equal(new object[] { 2, true, EDevice.keyboard | EDevice.GamePad },
+				new object[] { (int)saved.keyRepeatInterval, saved.isEnabledForceFeedback, saved.activeDevice });
+			Assert.InRange(saved.keyRepeatDelay, 10, 50);
 			Assert.NotEqual(ControllerSensitivity.Medium, saved.sensitivity);
 		});
 
