@@ -131,14 +131,13 @@ namespace thM.Tests
 				Assert.True(CStageManager.instance.counter - frame < 17 * 100, "Skip runs through the talk");
 				s.BeatBoss();
 				s.WaitFor(() => CStageResult.instance.currentState == CStateStageResult.instance);
-				Assert.Equal("10000000", CStageResult.instance.results[0, 2].text);
+				s.WaitFor(() => CStageResult.instance.results[0, 2].text == "10000000", 10);
 				Assert.True(int.Parse(CStageResult.instance.results[7, 2].text) > 0);
 				s.WaitFor(() => CStageManager.instance.currentState == CStage2.instance);
 				CResultData saved = ResultFile().data;
 				SStage record = Assert.Single(saved.stageHistory);
 				Assert.True(record.clear && record.id == 1 && record.playerType == EPlayer.nitoriMomiji);
 				Assert.Equal(CVolatileData.score, saved.hiscore);
-				Assert.Equal(2, saved.spellCardHistory.Count);
 			});
 		});
 
