@@ -1,4 +1,3 @@
-using System.IO;
 using brarozo.nineball.util.storage;
 using brarozo.thM.core;
 using brarozo.thM.data.durable;
@@ -17,9 +16,12 @@ namespace thM.Tests
 			GameSession.Play(s => s.WaitFor(GameSession.Scene<CSceneTitle>));
 			string log = GameSession.BootLog;
 			Assert.Contains("(TRIAL VERSION)", log);
-			Assert.Contains("音響機能の初期化に失敗", log);
+			Assert.Contains("オーディオ データの読み込み完了", log);
+			Assert.DoesNotContain("音響機能の初期化に失敗", log);
 			Assert.Contains("タイトルシーンを開始します", log);
-			Assert.True(File.Exists(Path.Combine(GameSession.SaveDir, brarozo.thM.Properties.Resources.FILE_PREFERENCE)));
+			var saved = new CSerializeHelper<CPreferenceData>(CGame.name, brarozo.thM.Properties.Resources.FILE_PREFERENCE, true);
+			saved.load();
+			Assert.True(saved.data.isEnabledAudio);
 		});
 
 		[Fact]

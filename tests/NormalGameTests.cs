@@ -154,7 +154,7 @@ namespace thM.Tests
 			{
 				s.WaitFor(OnMainMenu);
 				Assert.True(CReleaseData.allowStage > 1);
-				s.StartGame();
+				s.StartGame(player: 1);
 				Assert.Equal(123456789, CGame.resultData.data.hiscore);
 				s.Sleep(1000);
 				s.PauseGame();
@@ -167,6 +167,7 @@ namespace thM.Tests
 			Assert.Single(saved.stageHistory);
 			SRunThrough run = Assert.Single(saved.throughHistory);
 			Assert.Equal(EDifficulty.normal, run.difficulty);
+			Assert.Equal(EPlayer.cirnoSuwako, run.playerType);
 		});
 	}
 }

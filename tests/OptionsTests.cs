@@ -14,6 +14,7 @@ using brarozo.thM.state.menu.title.configure.assign;
 using brarozo.thM.state.menu.title.game;
 using brarozo.thM.state.scene;
 using brarozo.thM.state.scene.title;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
 
@@ -35,6 +36,10 @@ namespace thM.Tests
 
 		private static IState State() => ((CEntity)typeof(CSceneTitle).GetField("aiMenu", BindingFlags.NonPublic | BindingFlags.Instance)
 			.GetValue(CSceneTitle.instance)).currentState;
+
+		/// <summary>The volume that the audio engine's category holds (MonoGame keeps it in a private array).</summary>
+		private static float CategoryVolume(string name) => ((float[])typeof(AudioCategory).GetField("_volume", BindingFlags.NonPublic | BindingFlags.Instance)
+			.GetValue(CGame.bgm.engine.GetCategory(name)))[0];
 
 		private static Type Menu() => State()?.GetType();
 
@@ -121,17 +126,21 @@ namespace thM.Tests
 				Title(s);
 				To<CAIConfigureRoot>(s, "Down", "Down", "z");
 				To<CAIAudio>(s, "Down", "z");
-				// a new user's audio was switched off at boot: no audio files
-				Until(s, "z", () => Pref.isEnabledAudio);
+				// audio is on (the silent XACT data is there); switching it off takes effect from the next start
+				Until(s, "z", () => !Pref.isEnabledAudio);
 				To<CAIAudio>(s, "Down");
 				Until(s, "z", () => Pref.volumeBGM == 0.6f);
+				s.WaitFor(() => CategoryVolume("Music") == 0.6f, 5);
 				// the test sound plays every 60 frames while SE volume is selected
 				To<CAIAudio>(s, "Down");
 				s.Sleep(1000);
+				float se = Pref.volumeSE;
+				Until(s, "z", () => Pref.volumeSE != se);
+				s.WaitFor(() => CategoryVolume("Default") == Pref.volumeSE, 5);
 				To<CAIConfigureRoot>(s, "x");
 			});
 			CPreferenceData saved = Saved();
-			Assert.True(saved.isEnabledAudio);
+			Assert.False(saved.isEnabledAudio);
 			Assert.Equal(0.6f, saved.volumeBGM);
 		});
 

@@ -122,7 +122,7 @@ namespace brarozo.thM.state.scene {
 			prevPlayTime = CGame.resultData.data.totalPlayTime;
 			SRunThrough runThrough = new SRunThrough {
 				                                         difficulty = CVolatileData.difficulty,
-				                                         playerType = CPlayer.instance.type,
+				                                         playerType = (EPlayer) (ushort) CAISelectPlayer.instance.selected,
 				                                         timestamp = DateTime.Now,
 				                                         name = string.Empty
 			                                         };

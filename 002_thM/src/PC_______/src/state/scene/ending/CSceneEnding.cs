@@ -69,16 +69,17 @@ namespace brarozo.thM.state.scene.ending
 		public override void update(CEntity entity, CGame privateMembers, GameTime gameTime)
 		{
 			bool complete = true;
+			if(CGame.bgm.engine != null)
 			{
 				SInputInfo info = inputData[4];
 				if(info.push)
 				{
-					CGame.bgm.engine?.SetGlobalVariable("Pitch", 2F);
+					CGame.bgm.engine.SetGlobalVariable("Pitch", 2F);
 					repeat = 2;
 				}
 				if(info.release)
 				{
-					CGame.bgm.engine?.SetGlobalVariable("Pitch", 1F);
+					CGame.bgm.engine.SetGlobalVariable("Pitch", 1F);
 					repeat = 1;
 				}
 			}

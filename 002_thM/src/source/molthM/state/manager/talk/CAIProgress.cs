@@ -16,6 +16,7 @@ using brarozo.thM.state.chr.gizmo.talk.name;
 using brarozo.thM.state.manager.talk.cutin;
 using brarozo.thM.state.manager.talk.window;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using System.Collections.Generic;
 using brarozo.nineball.state.manager;
 using brarozo.thM.CPD.talk;
@@ -198,7 +199,7 @@ namespace brarozo.thM.state.manager.talk {
 					}
 					if (createState != null) {
 						CCharacter c = CGizmoManager.instance.create(createState, Vector2.Zero);
-						c.anyData = CONTENT.find(info.asset);
+						c.anyData = (Texture2D)(CCache<Texture2D>)CONTENT.find(info.asset);
 						c.values[4] = 1;	// 本来はIToggle.toggleResetValueの値を参照する。
 						c.values[0] = info.rect.X;
 						c.values[1] = info.rect.Y;
