@@ -16,7 +16,7 @@ namespace brarozo.thM.state.menu.pause
 		public static readonly IState<CEntity, object> instance = new CAIContinue();
 
 		private CAIContinue() : base(new SData[] {
-			new SData { caption = "Continue", description = "Continue from here with full lives (the score is kept; its last digit counts continues).", next = CAIExecute.resumeContinue },
+			new SData { caption = "Continue", description = "Continue with the score kept; its last digit counts continues.", next = CAIExecute.resumeContinue },
 			new SData { caption = "Give up", description = "Return to the title.", next = CAIExecute.abort } }) { }
 
 		public override void setup(CEntity entity, object privateMembers)
