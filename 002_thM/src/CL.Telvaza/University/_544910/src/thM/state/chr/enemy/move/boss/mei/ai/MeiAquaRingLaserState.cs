@@ -67,7 +67,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.mei.ai {
 						CStateLaser.plus : CStateLaser.minus;
 
 					Vector2 origin = character.position - CPlayer.instance.position;
-					int angle = (int)(Math.Atan2(origin.Y, origin.Y) * 0x10000);
+					int angle = (int)(Math.Atan2(origin.Y, origin.X) * 0x10000);
 
 					int laserTotal = 4;
 					while (--laserTotal >= 0) {
