@@ -392,7 +392,7 @@ namespace brarozo.thM.state.stage
                     (i % 3 == 0) ? (IState)CAIK1.blue : CAIK4.aqua,
                     (i % 3 == 0) ? CStateKedama.gray : CStateKedama.ice,
                     new Vector2(field.Left - 12, i * 36 % center.Y - 48));
-                enemy.velocity = new Vector2(4 * ((i & 1) == 0 ? 1 : -1), 2);
+                enemy.velocity = new Vector2(4, 2);
             }
             for (int i = 40; --i >= 0; )
             {
@@ -401,7 +401,7 @@ namespace brarozo.thM.state.stage
                     (i % 3 == 0) ? (IState)CAIK1.blue : CAIK4.aqua,
                     (i % 3 == 0) ? CStateKedama.gray : CStateKedama.ice,
                     new Vector2(field.Right + 12, i * 36 % center.Y - 48));
-                enemy.velocity = new Vector2(4 * ((i & 1) == 0 ? 1 : -1), 2);
+                enemy.velocity = new Vector2(-4, 2);
             }
             for (int i = 40; --i >= 0; )
             {
