@@ -132,6 +132,9 @@ namespace thM.Tests
 				s.BeatBoss();
 				s.WaitFor(() => CStageResult.instance.currentState == CStateStageResult.instance);
 				s.WaitFor(() => CStageResult.instance.results[0, 2].text == "10000000", 10);
+				// Stage 1 from Start counts as missed: the player and bomb bonus lines stay hidden, the difficulty line shows.
+				Assert.Equal("NORMAL", CStageResult.instance.results[5, 0].text);
+				Assert.NotEqual("BOMB", CStageResult.instance.results[4, 0].text);
 				Assert.True(int.Parse(CStageResult.instance.results[7, 2].text) > 0);
 				s.WaitFor(() => CStageManager.instance.currentState == CStage2.instance);
 				CResultData saved = ResultFile().data;

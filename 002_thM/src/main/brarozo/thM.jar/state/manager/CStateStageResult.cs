@@ -42,7 +42,7 @@ namespace brarozo.thM.state.manager
 				for(int column = results.GetLength(1); --column >= 0; )
 				{
 					CFont font = results[line, column];
-					if(noMiss || line != 4 && line != 5)
+					if(noMiss || line != 3 && line != 4)
 					{
 						font.color = colors[line];
 						font.alignHorizontal = alignHorizontal[column];
