@@ -227,7 +227,8 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hinode.ai8
 		{
 			enemy_oral.kill();
 			enemy_coral.kill();
-			enemy_genya.kill();
+			if(enemy_genya != null)
+				enemy_genya.kill();
 			enemy_hyuga.kill();
 			CEnemy enemy = (CEnemy)entity.owner;
 			(entity as CEntity).nextState = this;
