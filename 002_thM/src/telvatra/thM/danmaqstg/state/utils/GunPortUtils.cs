@@ -165,7 +165,7 @@ namespace brarozo.thM.state.utils
 				shotGunPortLine(character, bulletRank, mainState, animeState, position,
 					velocity + velocity * rankAccelRate * rankRate, theta, AngleType.ABSOLUTE, null, args);
 				shotGunPortLine(character, bulletRank, mainState, animeState, position,
-					velocity + velocity * rankAccelRate * rankRate, -theta, AngleType.ABSOLUTE, null, args);
+					velocity + velocity * rankAccelRate * rankRate, 2.0f * endAngle + spread - theta, AngleType.ABSOLUTE, null, args);
 			}
 			if (seName != null)
 			{
