@@ -92,7 +92,7 @@ namespace brarozo.thM.state.chr.gizmo
                 CGizmoManager.instance.create(instance, position);
             result.commitNextState(true);
             result.nextState = CState.empty;
-            result.delayChangeState = 11;
+            result.delayChangeState = expires;
             result.color = color;
             return result;
         }
