@@ -194,7 +194,7 @@ Vector2.Transform(angle, rotate);
 				Vector2 angle = new Vector2(entity.values[0], entity.values[1]);
 				Quaternion rotate = Quaternion.CreateFromAxisAngle(
 					Vector3.UnitZ, rotateSpan);
-				CVectorUtil.rotate(angle, rotateSpan * 0.5f);
+				angle = CVectorUtil.rotate(angle, rotateSpan * 0.5f);
 				int MAX_VECTOR_COUNT = //
 					5 + (int)(difficulty * 0.5f), WAY4N1 = //
 					3;
