@@ -6,7 +6,7 @@ using Xunit;
 
 namespace thM.Tests
 {
-	/// <summary>Issue 5: the game starts to its title screen; holding Pause at boot resets the preferences.</summary>
+	/// <summary>The game starts to its title screen; holding Pause at boot resets the preferences.</summary>
 	public class BootTests
 	{
 		[Fact]

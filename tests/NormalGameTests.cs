@@ -21,7 +21,7 @@ using Xunit;
 
 namespace thM.Tests
 {
-	/// <summary>Issue 6: the title menu, a normal game through its stages, the records, and quitting.</summary>
+	/// <summary>The title menu, a normal game through its stages, the records, and quitting.</summary>
 	public class NormalGameTests
 	{
 		private static CSerializeHelper<CResultData> ResultFile()

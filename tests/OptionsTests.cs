@@ -20,7 +20,7 @@ using Xunit;
 
 namespace thM.Tests
 {
-	/// <summary>Issue 9: the option menus (gameplay, audio, input, key assignment, reset), played from the title.</summary>
+	/// <summary>The option menus (gameplay, audio, input, key assignment, reset), played from the title.</summary>
 	public class OptionsTests
 	{
 		private static CPreferenceData Pref => CGame.preferenceData.data;

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace thM.Tests
 {
-	/// <summary>Issue 7: the pause menu, continuing after the last life, and the trial version's "To be continued".</summary>
+	/// <summary>The pause menu, continuing after the last life, and the trial version's "To be continued".</summary>
 	public class PauseContinueTests
 	{
 		private static CResultData ResultFile()

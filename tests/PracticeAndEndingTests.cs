@@ -23,7 +23,7 @@ using Xunit;
 namespace thM.Tests
 {
 	/// <summary>
-	/// Issue 8: stage practice, stages 4 to 6, the extra stage, the endings, staff roll and congratulations.
+	/// Stage practice, stages 4 to 6, the extra stage, the endings, staff roll and congratulations.
 	/// The trial check stays in force: the later stages begin behind it (the stage manager is handed the stage's
 	/// own instance, or the result history unlocks it), and the ending scene is handed over where the trial
 	/// shows "to be continued" in its stead.
