@@ -53,8 +53,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.marisa
 			base.teardown(entity, privateMembers, nextState);
 			Vector2 position = ((CEnemy)entity.owner).position;
 			CItemManager.instance.create(position, 10);
-			CChrFlyweightManager<CItem> instance = CItemManager.instance;
-			instance.create(CStateItemPower.big, position);
+			CItemManager.instance.create(CStateItemPower.big, position);
 		}
 
 		#region 固有 static readonly メンバ変数

@@ -43,13 +43,13 @@ namespace brarozo.thM.state.chr.enemy.move.boss.genya.Pattern1
 		{
 			int counter = entity.counter;
 			CEnemy host = (CEnemy)entity.owner;
-			int runk = (int)CVolatileData.difficulty; // 難しいと数が多い
+			int rank = (int)CVolatileData.difficulty; // 難しいと数が多い
 			if (counter % 60 == 0)
 			{
 				host.moveRandom(new Vector2(20, 0), new Vector2(50, 20), 50);
 				if (counter / 60 == 4) { entity.nextState = _2.instance; } // 四回移動したら次の状態
 			}
-			for (; 0 <= runk; --runk)
+			for (; 0 <= rank; --rank)
 			{
 				CShot sh = CShotManager.enemy.createDelayShot(CAIFallShot.instance, CStateStatic.blueBall, host.position);
 				var rand = CStaticRandom.random;

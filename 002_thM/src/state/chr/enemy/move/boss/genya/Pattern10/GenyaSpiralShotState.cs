@@ -43,7 +43,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.genya.Pattern10
         {
             CEnemy chr = (CEnemy)entity.owner;
 
-            int counter = (entity as CVariableOwner).counter;
+            int counter = entity.counter;
 
             if ((counter % 20) == 0)
             {

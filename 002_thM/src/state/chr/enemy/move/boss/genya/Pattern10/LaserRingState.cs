@@ -34,9 +34,9 @@ namespace brarozo.thM.state.chr.enemy.move.boss.genya.Pattern10
 		public static readonly IState<CVariableOwner, object> instance = new LaserRingState();
 		LaserRingState()
 		{
-			const float d180 = MathHelper.TwoPi / WAY;
-			rotate = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, d180);
-			rotateHalf = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, d180 / 2);
+			const float wayAngle = MathHelper.TwoPi / WAY;
+			rotate = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, wayAngle);
+			rotateHalf = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, wayAngle / 2);
 		}
 		public override void setup(CVariableOwner entity, object privateMembers)
 		{
@@ -54,7 +54,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.genya.Pattern10
 				int way = WAY;
 				while (0 <= --way)
 				{
-					CLaser lz = CLaserManager.enemy.create((IState)((isFast || (way & 1) == 1) ? CAILaser.knife : CAILaser.instance), brarozo.thM.state.chr.laser.CStateGraphics.blueBig, position, new Vector2(20, 600));
+					CLaser lz = CLaserManager.enemy.create((isFast || (way & 1) == 1) ? CAILaser.knife : CAILaser.instance, brarozo.thM.state.chr.laser.CStateGraphics.blueBig, position, new Vector2(20, 600));
 					lz.delay = 30;
 					lz.vector2Angle = lz.convertToAngleNOOP;
 					lz.setAngleFromVector(to);

@@ -52,7 +52,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.genya.Pattern2
 			CEnemy enemy = (CEnemy)entity.owner;
 			if( counter >= 60 )
 			{
-				entity.nextState = (IState)( entity.previousState ==
+				entity.nextState = ( entity.previousState ==
 					SwayPhaseState.plus ? KnifeFanState.minus : KnifeFanState.plus );
 			}
 			if( counter % 3 == 0 )
@@ -61,8 +61,8 @@ namespace brarozo.thM.state.chr.enemy.move.boss.genya.Pattern2
 			}
 			Vector2 startPosition = enemy.position;
 			Random random = CStaticRandom.random;
-			int numCut = (ushort)( CVolatileData.difficulty ) == 0 ? 1 : 2;
-			while( --numCut >= 0 )
+			int shotCount = (ushort)( CVolatileData.difficulty ) == 0 ? 1 : 2;
+			while( --shotCount >= 0 )
 			{
 				CShot shot = CShotManager.enemy.createDelayShot( CAIShot.instance,
 					CStateStatic.greenBall, startPosition );

@@ -68,7 +68,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.genya.Pattern2
 		{
 			int counter = entity.counter;
 			CEnemy host = (CEnemy)entity.owner;
-			if (counter >= 8) { entity.nextState = this == plus ? (IState<CVariableOwner, object>)SwayPhaseState.plus : SwayPhaseState.minus; }
+			if (counter >= 8) { entity.nextState = this == plus ? SwayPhaseState.plus : SwayPhaseState.minus; }
 			Vector2 pos = host.position;
 			Vector2 direction = new Vector2(host.values[0], host.values[1]);
 			Quaternion unit = new Quaternion(host.values[6], host.values[7], host.values[8], host.values[9]);

@@ -56,7 +56,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.genya.ai3
 				CGame.se.play(EAudioIndex.power0.getAsset());
 				break;
 			case 120:
-				entity.nextState = this == Primary ? (IState<CVariableOwner, object>)GenyaLaserShotState.RightLaserAimed : GenyaLaserShotState.LeftLaserAimedAlt;
+				entity.nextState = this == Primary ? GenyaLaserShotState.RightLaserAimed : GenyaLaserShotState.LeftLaserAimedAlt;
 				break;
 			}
 		}

@@ -184,10 +184,10 @@ Vector2.Transform(angle, rotate);
 			GameTime gameTime) {
 			adaptee.update(entity, privateMembers, gameTime);
 			int difficulty = (ushort)CVolatileData.difficulty;
-			int HALF_SPELL_TURN = 0;
+			int MAX_SPLIT_LEVEL = 0;
 			int currentShot = (int)entity.values[2];
 			if (entity.counter == entity.delay / 4 &&
-				currentShot <= HALF_SPELL_TURN) {
+				currentShot <= MAX_SPLIT_LEVEL) {
 				int splitNumber = 2 + (difficulty & 1) * 2;
 				float rotateSpan = MathHelper.TwoPi / splitNumber;
 				Vector2 cent = entity.position, head = entity.head;
@@ -196,10 +196,10 @@ Vector2.Transform(angle, rotate);
 					Vector3.UnitZ, rotateSpan);
 				angle = CVectorUtil.rotate(angle, rotateSpan * 0.5f);
 				int MAX_VECTOR_COUNT = //
-					5 + (int)(difficulty * 0.5f), WAY4N1 = //
+					5 + (int)(difficulty * 0.5f), VECTOR_COUNT = //
 					3;
 				currentShot++;
-				int i = WAY4N1;
+				int i = VECTOR_COUNT;
 				while (--i > 0) {
 					Vector2 vectorFollow = Vector2.Lerp(cent, head, (float)i /
 						MAX_VECTOR_COUNT);

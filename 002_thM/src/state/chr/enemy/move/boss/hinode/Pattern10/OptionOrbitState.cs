@@ -87,12 +87,12 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hinode.Pattern10
 				float unit = MathHelper.TwoPi / WAY;
 				for (int i = 0; i < WAY; ++i)
 				{
-					CEnemy shot = CEnemyManager.enemy.create(CAIEX.EX_HINODE_OPTION03A, CStateStatic.shadowBall, host.position);
-					shot.velocity = Vector2.Transform(Vector2.UnitY * 2.5f, Quaternion.CreateFromAxisAngle(Vector3.UnitZ, unit * i));
-					shot.parent = host;
-					shot.overAndKill = false;
-					shot.linkDamageDecay = 0.5f * CStateHinode.DACAY_RATE;
-					enemyOptionAList.Add(shot);
+					CEnemy option = CEnemyManager.enemy.create(CAIEX.EX_HINODE_OPTION03A, CStateStatic.shadowBall, host.position);
+					option.velocity = Vector2.Transform(Vector2.UnitY * 2.5f, Quaternion.CreateFromAxisAngle(Vector3.UnitZ, unit * i));
+					option.parent = host;
+					option.overAndKill = false;
+					option.linkDamageDecay = 0.5f * CStateHinode.DACAY_RATE;
+					enemyOptionAList.Add(option);
 				}
 			}
 			if (counter == 24)
@@ -101,12 +101,12 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hinode.Pattern10
 				float unit = MathHelper.TwoPi / WAY;
 				for (int i = 0; i < WAY; ++i)
 				{
-					CEnemy shot = CEnemyManager.enemy.create(CAIEX.EX_HINODE_OPTION03B, CStateStatic.shadowBall, host.position);
-					shot.velocity = Vector2.Transform(Vector2.UnitY * 3.0f, Quaternion.CreateFromAxisAngle(Vector3.UnitZ, unit * i));
-					shot.parent = host;
-					shot.overAndKill = false;
-					shot.linkDamageDecay = 1 * CStateHinode.DACAY_RATE;
-					enemyOptionAList.Add(shot);
+					CEnemy option = CEnemyManager.enemy.create(CAIEX.EX_HINODE_OPTION03B, CStateStatic.shadowBall, host.position);
+					option.velocity = Vector2.Transform(Vector2.UnitY * 3.0f, Quaternion.CreateFromAxisAngle(Vector3.UnitZ, unit * i));
+					option.parent = host;
+					option.overAndKill = false;
+					option.linkDamageDecay = 1 * CStateHinode.DACAY_RATE;
+					enemyOptionAList.Add(option);
 				}
 			}
 			if (counter == 48)
@@ -115,12 +115,12 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hinode.Pattern10
 				float unit = MathHelper.TwoPi / WAY;
 				for (int i = 0; i < WAY; ++i)
 				{
-					CEnemy shot = CEnemyManager.enemy.create(CAIEX.EX_HINODE_OPTION03C, CStateStatic.shadowBall, host.position);
-					shot.velocity = Vector2.Transform(Vector2.UnitY * 2.5f, Quaternion.CreateFromAxisAngle(Vector3.UnitZ, unit * i));
-					shot.parent = host;
-					shot.overAndKill = false;
-					shot.linkDamageDecay = 1.5f * CStateHinode.DACAY_RATE;
-					enemyOptionAList.Add(shot);
+					CEnemy option = CEnemyManager.enemy.create(CAIEX.EX_HINODE_OPTION03C, CStateStatic.shadowBall, host.position);
+					option.velocity = Vector2.Transform(Vector2.UnitY * 2.5f, Quaternion.CreateFromAxisAngle(Vector3.UnitZ, unit * i));
+					option.parent = host;
+					option.overAndKill = false;
+					option.linkDamageDecay = 1.5f * CStateHinode.DACAY_RATE;
+					enemyOptionAList.Add(option);
 				}
 			}
 		}

@@ -32,11 +32,11 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hyuga.Orbit {
       CEnemy owner = (CEnemy)entity.owner;
       CCharacter parentCharacter = owner.parent;
       if(parentCharacter != null) {
-        Vector2 spell = new Vector2(owner.values[1], owner.values[2]);
-        spell = Vector2.Transform(spell, CAIShadow.instance.rotate);
-        owner.values[1] = spell.X;
-        owner.values[2] = spell.Y;
-        owner.velocity = (parentCharacter.position + spell) - owner.position;
+        Vector2 offset = new Vector2(owner.values[1], owner.values[2]);
+        offset = Vector2.Transform(offset, CAIShadow.instance.rotate);
+        owner.values[1] = offset.X;
+        owner.values[2] = offset.Y;
+        owner.velocity = (parentCharacter.position + offset) - owner.position;
       } else owner.Dispose();
     }
     /// <summary>

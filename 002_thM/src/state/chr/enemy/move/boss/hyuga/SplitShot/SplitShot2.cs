@@ -52,7 +52,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hyuga.SplitShot
 			CEnemy me = (CEnemy)entity.owner;
 			int diff = (int)CVolatileData.difficulty;
 			int way = 12 + diff * 6;
-			int boss = (int)(4.0f + diff * 0.5f);
+			int rings = (int)(4.0f + diff * 0.5f);
 			float angle = MathHelper.TwoPi / way;
 			float speed = 1.8f;
 
@@ -63,7 +63,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hyuga.SplitShot
 			Quaternion rotateQuaternion1 = Quaternion.CreateFromAxisAngle(
 				Vector3.UnitZ, angle);
 			Quaternion rotateQuaternion2 = Quaternion.CreateFromAxisAngle(
-				Vector3.UnitZ, angle / boss * 2.0f);
+				Vector3.UnitZ, angle / rings * 2.0f);
 
 			CPatternShot._roundWideShot01(
 				position,
@@ -74,7 +74,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.hyuga.SplitShot
 				20,
 				CStateStatic.aquaRing);
 
-			int b = boss;
+			int b = rings;
 			while (--b >= 0)
 			{
 				Vector2 value = velocity;

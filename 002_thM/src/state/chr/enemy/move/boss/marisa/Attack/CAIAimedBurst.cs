@@ -38,14 +38,14 @@ namespace brarozo.thM.state.chr.enemy.move.boss.marisa.Attack
 			if(difference.LengthSquared() > 0f) {
 				difference.Normalize();
 				difference *= -4f;
-				int noz = gunports[(ushort)CVolatileData.difficulty];
-				for(int count = noz; count-- > 0; ) {
+				int shotCount = gunports[(ushort)CVolatileData.difficulty];
+				for(int count = shotCount; count-- > 0; ) {
 					CShot shot = CShotManager.enemy.createDelayShot(
 						CStateTailShot.instance, shotType[owner.patternCount & 1],
 						owner.position);
 					shot.vector2Angle = shot.convertToAngleNOOP;
 					shot.velocity = difference;
-					shot.angle = CInterpolate.lerpClampLinear(0f, MathHelper.TwoPi, count, noz);
+					shot.angle = CInterpolate.lerpClampLinear(0f, MathHelper.TwoPi, count, shotCount);
 				}
 			}
 			CGame.se.play(EAudioIndex.tan00.getAsset());

@@ -30,14 +30,14 @@ namespace brarozo.thM.state.chr.enemy.move.boss.mei.ai
 			Dense = new CAIMeiGunportPattern(3, 20, CStateSeed.Curve, CStateStatic.greenBig);
 
 		private readonly int gunportSeed;
-		private readonly int gunportCirlce;
+		private readonly int gunportCircle;
 		private readonly IState seed;
 		private readonly IState graphics;
 
-		private CAIMeiGunportPattern(int gunportSeed, int gunportCirlce, IState seed, IState graphics)
+		private CAIMeiGunportPattern(int gunportSeed, int gunportCircle, IState seed, IState graphics)
 		{
 			this.gunportSeed = gunportSeed;
-			this.gunportCirlce = gunportCirlce;
+			this.gunportCircle = gunportCircle;
 			this.seed = seed;
 			this.graphics = graphics;
 		}
@@ -57,7 +57,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.mei.ai
 			if(counter % 60 == 0)
 			{
 				bool isSeed = (enemy.patternCount++ & 1) == 0;
-				int gunport = isSeed ? gunportSeed : gunportCirlce;
+				int gunport = isSeed ? gunportSeed : gunportCircle;
 				Vector2 aim = CPlayer.instance.position - enemy.position;
 
 				// プレイヤーが近すぎると射撃中止

@@ -47,12 +47,12 @@ namespace brarozo.thM.state.chr.enemy.move.boss.mei.ai {
 							? CStateStatic.whiteDuplex
 							: CStateStatic.aquaDuplex;
 						CShot mainShot = CShotManager.enemy.createDelayShot(
-							isWhite ? (IState)CStateHoming.instance : CStateShotDefault.enemy,
+							isWhite ? CStateHoming.instance : CStateShotDefault.enemy,
 							shotAnime, enemyPos);
 						mainShot.vector2Angle = mainShot.convertToAngleNOOP;
 						mainShot.velocity = angleV * (random.Next(2, 4) + (isWhite ? 1.5f : 0f));
 						CShot childShot = CShotManager.enemy.createDelayShot(
-							isWhite ? (IState)CStateGlassesChild.instance : CStateShotDefault.enemy,
+							isWhite ? CStateGlassesChild.instance : CStateShotDefault.enemy,
 								shotAnime, enemyPos + angleV * 12);
 						childShot.vector2Angle = mainShot.convertToAngleNOOP;
 						childShot.velocity = mainShot.velocity;

@@ -41,8 +41,8 @@ namespace brarozo.thM.state.chr.enemy.move.boss.ocoral.AimedPattern
 		{
 			int counter = entity.counter;
 			CEnemy enemy = (CEnemy)entity.owner;
-			int speedFactor = (int)enemy.values[0];
-			int count = (counter + 5 * speedFactor) % 20;
+			int index = (int)enemy.values[0];
+			int count = (counter + 5 * index) % 20;
 
 			// 射撃中にSEを流す
 			if(count == 0)

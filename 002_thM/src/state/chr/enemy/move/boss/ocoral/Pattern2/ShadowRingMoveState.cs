@@ -40,15 +40,15 @@ namespace brarozo.thM.state.chr.enemy.move.boss.ocoral.Pattern2
 				Microsoft.Xna.Framework.Vector3.UnitZ, (float)Math.PI / 32f);
 			for(int i = 64; --i >= 0; )
 			{
-				CShadow shot = (CShadow)CEnemyManager.shadow.create(CAIShadow.instance,
+				CShadow shadow = (CShadow)CEnemyManager.shadow.create(CAIShadow.instance,
 					CStateStatic.shadowBall, center);
-				shot.life = 999;
-				shot.parent = enemy;
-				shot.linkDamageDecay = 0.2f;
-				shot.values[0] = i;
-				shot.values[1] = v.X;
-				shot.values[2] = v.Y;
-				shot.overAndKill = false;
+				shadow.life = 999;
+				shadow.parent = enemy;
+				shadow.linkDamageDecay = 0.2f;
+				shadow.values[0] = i;
+				shadow.values[1] = v.X;
+				shadow.values[2] = v.Y;
+				shadow.overAndKill = false;
 				v = Microsoft.Xna.Framework.Vector2.Transform(v, q);
 			}
 			CGame.se.play(EAudioIndex.shadow.getAsset());

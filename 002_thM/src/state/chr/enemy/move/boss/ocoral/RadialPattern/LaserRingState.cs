@@ -49,7 +49,7 @@ namespace brarozo.thM.state.chr.enemy.move.boss.ocoral.RadialPattern
             int amount = (int)CVolatileData.difficulty;
             CEnemy parent = entity.owner as CEnemy;
             Vector2 position = parent.position;
-            Vector2 ox = Vector2.UnitY;
+            Vector2 direction = Vector2.UnitY;
             for (int i = WAY; i > 0; i--)
             {
                 CLaser laser = CLaserManager.enemy.create(CAILaser.instance,
@@ -58,9 +58,9 @@ namespace brarozo.thM.state.chr.enemy.move.boss.ocoral.RadialPattern
                 laser.delay = 90;
                 laser.parent = parent;
                 laser.vector2Angle = laser.convertToAngleNOOP;
-                laser.setAngleFromVector(ox);
+                laser.setAngleFromVector(direction);
                 laser.angular = 0.1f;
-                ox = Vector2.Transform(ox, wayRotate);
+                direction = Vector2.Transform(direction, wayRotate);
             }
         }
 
