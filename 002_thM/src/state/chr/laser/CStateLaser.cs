@@ -101,8 +101,8 @@ namespace brarozo.thM.state.chr.laser
         {
             Vector2 h = entity.head, p = entity.position,
                 xy = Vector2.Min(h, p),
-                sub = Vector2.Max(h, p) - xy;
-            Rectangle bounding = new Rectangle((int)xy.X, (int)xy.Y, (int)sub.X, (int)sub.Y);
+                size = Vector2.Max(h, p) - xy;
+            Rectangle bounding = new Rectangle((int)xy.X, (int)xy.Y, (int)size.X, (int)size.Y);
             sprite.add(texture, bounding,
                 new Rectangle(128, 980, 32, 32),
                 new Color(Color.Black, 0.5f), ELayer.fieldAdd.getLayer(),

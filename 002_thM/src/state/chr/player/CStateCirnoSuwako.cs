@@ -43,7 +43,7 @@ namespace brarozo.thM.state.chr.player
         //overridable
         protected override CAnimationSpriteData animationData
         {
-            get { return (CAnimationSpriteData)CONTENT.asiPlayerCommon; }
+            get { return CONTENT.asiPlayerCommon; }
         }
 
         //overridable

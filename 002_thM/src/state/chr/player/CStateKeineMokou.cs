@@ -76,8 +76,8 @@ namespace brarozo.thM.state.chr.player
         /// <param name="privateMembers">非公開メンバ変数。</param>
         public override void setup(CPlayer entity, object privateMembers)
         {
-            entity.fastShotState = CSD.instance as nineball.state.IState;
-            entity.slowShotState = CSKM.instance as nineball.state.IState;
+            entity.fastShotState = CSD.instance;
+            entity.slowShotState = CSKM.instance;
             entity.baseSpeedFast = 3.7f;
             entity.baseSpeedSlow = 1.8f;
             entity.hitArea = 16f;

@@ -40,7 +40,7 @@ internal sealed class CStateNitoriMomiji : CStatePlayerBase
     /// </summary>
     protected override CAnimationSpriteData animationData
     {
-        get { return (CAnimationSpriteData)data.CONTENT.asiPlayerCommon; }
+        get { return data.CONTENT.asiPlayerCommon; }
     }
 
     /// <summary>

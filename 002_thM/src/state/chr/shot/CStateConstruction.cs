@@ -26,7 +26,7 @@ namespace brarozo.thM.state.chr.shot
 		private CStateConstruction()
 		{
 			sprite = CGame.sprite;
-			texture = (Texture2D)CONTENT.texDotSealTiny;
+			texture = CONTENT.texDotSealTiny;
 			layer = ELayer.fieldAdd.getLayer();
 		}
 

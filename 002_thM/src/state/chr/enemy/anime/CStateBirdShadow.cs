@@ -64,7 +64,7 @@ namespace brarozo.thM.state.chr.enemy.anime {
       CAnimationSprite animation = privateMembers.animationSprite;
       animation.texture = texture;
       animation.layer = layer + privateMembers.layerGap;
-      animation.setData((CAnimationSpriteData)animationData);
+      animation.setData(animationData);
       animation.gotoAndPlay(EAction.loop);
     }
     /// <summary>
@@ -77,10 +77,10 @@ namespace brarozo.thM.state.chr.enemy.anime {
       CAnimationSprite animation = privateMembers.animationSprite;
       animation.effect = privateMembers.velocity.X <= 0.0f
         ? SpriteEffects.None : SpriteEffects.FlipHorizontally;
-      Vector2 velocityB = privateMembers.velocity;
-      if(velocityB != Vector2.Zero) {
+      Vector2 velocity = privateMembers.velocity;
+      if(velocity != Vector2.Zero) {
         animation.rotate =
-          (float)Math.Atan2(velocityB.Y, velocityB.X) - MathHelper.PiOver2;
+          (float)Math.Atan2(velocity.Y, velocity.X) - MathHelper.PiOver2;
       }
     }
     /// <summary>

@@ -86,23 +86,23 @@ namespace brarozo.thM.state.chr.gizmo.ending
             GameTime gameTime)
         {
             int counter = entity.counter;
-            byte val = (byte)Math.Min(255, counter);
+            byte alpha = (byte)Math.Min(255, counter);
             if (counter >= 200 + 220)
             {
-                val = (byte)Math.Max(255 - (counter - 420), 0);
+                alpha = (byte)Math.Max(255 - (counter - 420), 0);
             }
             Rectangle area = new Rectangle(
                 (int)entity.values[0],
                 (int)entity.values[1],
                 (int)entity.values[2],
                 (int)entity.values[3]);
-            Vector2 origin = new Vector2(entity.values[4]);
+            Vector2 scale = new Vector2(entity.values[4]);
             sprite.add(
                 (Texture2D)entity.anyData, entity.position,
                 EAlign.Center, EAlign.Center,
                 area,
-                new Color(Color.White, val),
-                0.0f, origin, SpriteEffects.None, layer,
+                new Color(Color.White, alpha),
+                0.0f, scale, SpriteEffects.None, layer,
                 SpriteBlendMode.AlphaBlend);
         }
 

@@ -28,8 +28,8 @@ namespace brarozo.thM.state.chr.item.move
         //overridable
         public override void setup(CEntity entity, CItem privateMembers)
         {
-            float degree = (MathHelper.Lerp(0.0f, -1.0f, CPlayer.instance.posRate.X) + CStaticRandom.random.nextFloat()) * MathHelper.PiOver4;
-            privateMembers.velocity = Vector2.Transform(Vector2.UnitY * -10.0f, Quaternion.CreateFromAxisAngle(Vector3.UnitZ, degree));
+            float angle = (MathHelper.Lerp(0.0f, -1.0f, CPlayer.instance.posRate.X) + CStaticRandom.random.nextFloat()) * MathHelper.PiOver4;
+            privateMembers.velocity = Vector2.Transform(Vector2.UnitY * -10.0f, Quaternion.CreateFromAxisAngle(Vector3.UnitZ, angle));
         }
 
         //overridable

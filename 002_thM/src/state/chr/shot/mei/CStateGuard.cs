@@ -85,8 +85,7 @@ namespace brarozo.thM.state.chr.shot.mei
 						shot.angle = angle * ((entity.patternCount == 0) ? 1 : -1);
 					}
 				}
-				Vector2 pos = entity.position;
-				CGizmoManager.instance.create(gizmo.CStateExplode.enep, pos);
+				CGizmoManager.instance.create(gizmo.CStateExplode.enep, entity.position);
 				CGame.se.play(EAudioIndex.enep00.getAsset());
 				entity.kill();
 			}

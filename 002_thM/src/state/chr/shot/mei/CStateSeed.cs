@@ -64,10 +64,10 @@ namespace brarozo.thM.state.chr.shot.mei
 		{
 			if((entity.counter & 1) == 0 &&	!fieldArea.Contains((int)(entity.position.X), (int)(entity.position.Y)))
 			{
-				Vector2 aimX = CPlayer.instance.position - entity.position;
-				if(aimX.LengthSquared() > 4096f)
+				Vector2 aim = CPlayer.instance.position - entity.position;
+				if(aim.LengthSquared() > 4096f)
 				{
-					aimX.Normalize();
+					aim.Normalize();
 					CShot shot = CShotManager.enemy.createDelayShot(
 						trunk, CAIList.reserved, entity.position);
 					shot.forceMainThread = true;
@@ -77,15 +77,15 @@ namespace brarozo.thM.state.chr.shot.mei
 					{
 						Rectangle r = CFrame.instance.fieldArea;
 						if(entity.position.X < r.Left)
-							aimX = Vector2.UnitX;
+							aim = Vector2.UnitX;
 						if(entity.position.X > r.Right)
-							aimX = -Vector2.UnitX;
+							aim = -Vector2.UnitX;
 						if(entity.position.Y < r.Top)
-							aimX = Vector2.UnitY;
+							aim = Vector2.UnitY;
 						if(entity.position.Y > r.Bottom)
-							aimX = -Vector2.UnitY;
+							aim = -Vector2.UnitY;
 					}
-					shot.velocity = aimX * 4;
+					shot.velocity = aim * 4;
 				}
 				CGizmoManager.instance.create(gizmo.CStateExplode.enep, entity.position);
 				CGame.se.play(EAudioIndex.enep00.getAsset());

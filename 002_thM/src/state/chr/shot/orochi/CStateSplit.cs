@@ -71,7 +71,7 @@ namespace brarozo.thM.state.chr.shot.orochi
 				entity.kill();
 				return;
 			}
-			if (t % 6 == 0)
+			if (t % INTERVAL == 0)
 				shot(entity);
 		}
 		/// <summary>
@@ -94,9 +94,9 @@ namespace brarozo.thM.state.chr.shot.orochi
 		private void shot(CShot entity)
 		{
 			CGame.se.play(EAudioIndex.kira00.getAsset());
-			CShot bmp0 = CShotManager.enemy.createDelayShot(
+			CShot shot = CShotManager.enemy.createDelayShot(
 				CStateShotDirection.instance, CStateStatic.blackDuplex, entity.position);
-			bmp0.direction = directionKill;
+			shot.direction = directionKill;
 		}
 		/// <summary>
 		/// 分裂をします。
@@ -112,11 +112,11 @@ namespace brarozo.thM.state.chr.shot.orochi
 			while (--n >= 0)
 			{
 				bool blurFlag = (n == 0 && (difficulty || velocity.Y < 1.5f));
-				CShot temp = CShotManager.enemy.create(
+				CShot shot = CShotManager.enemy.create(
 					(blurFlag ? CStateTailChase.instance : CStateTail2.white),
 					(blurFlag ? CStateStatic.redBall : CStateStatic.whiteBall),
 					position);
-				temp.velocity = velocity;
+				shot.velocity = velocity;
 				velocity = Vector2.Transform(velocity, rotation);
 			}
 		}

@@ -91,18 +91,18 @@ namespace brarozo.thM.state.chr.shot.orochi
 		/// </summary>
 		private void shot(CShot entity)
 		{
-			int pivot = CVolatileData.difficulty.en() ? 1 : 3;
+			int shotCount = CVolatileData.difficulty.en() ? 1 : 3;
 			Vector2 pos = entity.position;
 			Vector2 velocity = entity.velocity.normalize(Vector2.UnitY);
-			Quaternion rotation = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, MathHelper.TwoPi / pivot);
-			int n = pivot;
+			Quaternion rotation = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, MathHelper.TwoPi / shotCount);
+			int n = shotCount;
 			while (--n >= 0)
 			{
-				CShot temp = CShotManager.enemy.create(
+				CShot shot = CShotManager.enemy.create(
 					CStateShotDirection.instance, stateGraphics, pos);
-				temp.velocity = velocity * 0.001f;
-				temp.homePosition = velocity;
-				temp.direction = direction;
+				shot.velocity = velocity * 0.001f;
+				shot.homePosition = velocity;
+				shot.direction = direction;
 				velocity = Vector2.Transform(velocity, rotation);
 			}
 			CGame.se.play(EAudioIndex.kira00.getAsset());

@@ -93,11 +93,11 @@ namespace brarozo.thM.state.chr.shot.orochi
 
 		private void shot(CShot entity)
 		{
-			int length = CVolatileData.difficulty.en() ? 1 : 3;
+			int shotCount = CVolatileData.difficulty.en() ? 1 : 3;
 			Vector2 vctCur = entity.velocity.normalize(Vector2.UnitY);
 			Quaternion quat = Quaternion.CreateFromAxisAngle(Vector3.UnitZ,
-				MathHelper.TwoPi / length);
-			int i = length;
+				MathHelper.TwoPi / shotCount);
+			int i = shotCount;
 			while (--i >= 0)
 			{
 				CShot s = CShotManager.enemy.create(CStateShotDirection.instance,

@@ -43,11 +43,11 @@ namespace brarozo.thM.state.chr.player.ai.hittest
             GameTime gameTime)
         {
             int counter = entity.counter - entity.lastStateChangeCounter;
-            float counter0 = counter + entity.delayChangeState;
+            float duration = counter + entity.delayChangeState;
             sprite.add(tex, privateMembers.position, EAlign.horizontalCenter,
                 EAlign.verticalCenter, new Rectangle(300, 230, 150, 150),
                 Color.White, entity.counter,
-                new Vector2(1f - CInterpolate.amountLinearClamp(counter, counter0)),
+                new Vector2(1f - CInterpolate.amountLinearClamp(counter, duration)),
                 Microsoft.Xna.Framework.Graphics.SpriteEffects.None,
                 ELayer.fieldAdd.getLayer(), Microsoft.Xna.Framework.Graphics.SpriteBlendMode.Additive);
         }

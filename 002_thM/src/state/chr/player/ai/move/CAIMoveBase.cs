@@ -33,7 +33,7 @@ namespace brarozo.thM.state.chr.player.ai.move
 		/// <param name="gameTime">ゲーム時間情報。</param>
 		public override void update(CEntity entity, CPlayer privateMembers, GameTime gameTime)
 		{
-			Vector2 nPos = privateMembers.position;
+			Vector2 position = privateMembers.position;
 			Vector3 v3 = inputData[0].velocity;
 			Vector2 v = new Vector2(Math.Sign(v3.X), Math.Sign(v3.Y));
 			if (v.LengthSquared() > 0)
@@ -41,11 +41,11 @@ namespace brarozo.thM.state.chr.player.ai.move
 				v.Normalize();
 				v *= getSpeed(privateMembers);
 			}
-			Vector2 nPos2 = nPos + v * privateMembers.dir
+			Vector2 nextPosition = position + v * privateMembers.dir
 				* CCharacter.globalSpeedRate;
 			var rect = privateMembers.fieldArea;
-			if (rect.Contains((int)nPos.X, (int)nPos.Y)
-				&& !rect.Contains((int)nPos2.X, (int)nPos2.Y))
+			if (rect.Contains((int)position.X, (int)position.Y)
+				&& !rect.Contains((int)nextPosition.X, (int)nextPosition.Y))
 			{
 				v = Vector2.Zero;
 			}

@@ -685,10 +685,10 @@ namespace brarozo.thM.state.chr.enemy.move.zako.ex
             int i = count;
             while (0 <= --i)
             {
-                float rate = (float)random.NextDouble() * 6.2831855f;
-                Quaternion quality = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, rate);
+                float angle = (float)random.NextDouble() * 6.2831855f;
+                Quaternion rotation = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, angle);
                 Vector2 pos = posBase + Vector2.Transform(
-                    Vector2.UnitY * (float)random.Next(2, 24) * sizeRate, quality);
+                    Vector2.UnitY * (float)random.Next(2, 24) * sizeRate, rotation);
                 CItemManager.instance.create(pos);
             }
         }

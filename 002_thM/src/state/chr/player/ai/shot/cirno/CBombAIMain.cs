@@ -53,7 +53,7 @@ namespace brarozo.thM.state.chr.player.ai.shot.cirno
 			base.setup(entity, privateMembers);
 			Vector2 position = privateMembers.position;
 			CGame.se.play(EAudioIndex.kira00.getAsset());
-			Vector2 buf = Vector2.UnitX;
+			Vector2 unit = Vector2.UnitX;
 			System.Random random = CStaticRandom.random;
 			for(int cntr = GUNPORT; --cntr >= 0;)
 			{
@@ -61,10 +61,10 @@ namespace brarozo.thM.state.chr.player.ai.shot.cirno
 					CStateCirno.instance, CStateGraphics.aquaRing, position,
 					new Vector2(32F, 32F));
 				laser.overAndKill = false;
-				laser.aiMove.tangent1 = buf;
-				laser.homePosition = buf * random.Next(80F, 128F);
+				laser.aiMove.tangent1 = unit;
+				laser.homePosition = unit * random.Next(80F, 128F);
 				laser.teeth = 1.2F;
-				buf = Vector2.Transform(buf, rotate);
+				unit = Vector2.Transform(unit, rotate);
 			}
 		}
 

@@ -21,11 +21,11 @@ namespace brarozo.thM.state.chr.player.ai.shot.cirno
 		private CShotAICirno() { }
 		
 		protected override IState shotState
-		{ get { return (IState)CShotAIFire.instance; } }
+		{ get { return CShotAIFire.instance; } }
 
 		protected override void bomb(CEntity entity, GameTime gameTime)
 		{
-			player.aiBomb.nextState = (IState)CBombAIMain.instance;
+			player.aiBomb.nextState = CBombAIMain.instance;
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace brarozo.thM.state.chr.player.ai.shot.keine {
 		/// <summary>
 		/// 36度回転オブジェ。
 		/// </summary>
-		private static readonly Quaternion rotate = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, MathHelper.TwoPi / 10);
+		private static readonly Quaternion rotate = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, MathHelper.TwoPi / GUNPORT);
 
 		/// <summary>
 		/// 擬似ステート。

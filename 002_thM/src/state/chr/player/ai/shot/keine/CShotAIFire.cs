@@ -52,18 +52,18 @@ namespace brarozo.thM.state.chr.player.ai.shot.keine
 			int t = entity.counter;
 			if (t % 15 == 0)
 			{
-				int border = gunportList[(int)CPlayer.instance.powerLevel];
-				Func<int, int, float> func = (border == 0 ? speedFixed : speedVariable);
-				Vector2 velocity = (-Vector2.UnitY).rotate(0.07f * -border);
+				int gunport = gunportList[(int)CPlayer.instance.powerLevel];
+				Func<int, int, float> func = (gunport == 0 ? speedFixed : speedVariable);
+				Vector2 velocity = (-Vector2.UnitY).rotate(0.07f * -gunport);
 				Quaternion angularVelocity = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, 0.07f);
-				for (int n = -border; n <= border; n++)
+				for (int n = -gunport; n <= gunport; n++)
 				{
-					CShot temp = CShotManager.player.create(
+					CShot shot = CShotManager.player.create(
 						CStateShotDefault.player,
 						CStateStatic.playerTest,
 						CPlayer.instance.position);
-					temp.velocity = velocity * func(n, border);
-					temp.teeth = 0.8f;
+					shot.velocity = velocity * func(n, gunport);
+					shot.teeth = 0.8f;
 					velocity = Vector2.Transform(velocity, angularVelocity);
 				}
 				CGame.se.play(seAssetName);

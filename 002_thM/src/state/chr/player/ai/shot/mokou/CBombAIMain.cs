@@ -50,16 +50,16 @@ namespace brarozo.thM.state.chr.player.ai.shot.mokou
 			base.setup(entity, privateMembers);
 			Vector2 pos = privateMembers.position;
 			CGame.se.play(EAudioIndex.kira00.getAsset());
-			Vector2 vctCur = Vector2.UnitX;
+			Vector2 unit = Vector2.UnitX;
 			var rand = CStaticRandom.random;
 			for (int i = GUNPORT; --i >= 0; )
 			{
-				CLaser b = CLaserManager.player.create(
+				CLaser laser = CLaserManager.player.create(
 					CStateMokouKeine.mokou, CStateGraphics.aquaRing, pos, new Vector2(32, 32));
-				b.overAndKill = false;
-				b.aiMove.tangent1 = vctCur;
-				b.homePosition = vctCur * rand.Next(80f, 128f);
-				vctCur = Vector2.Transform(vctCur, rotate);
+				laser.overAndKill = false;
+				laser.aiMove.tangent1 = unit;
+				laser.homePosition = unit * rand.Next(80f, 128f);
+				unit = Vector2.Transform(unit, rotate);
 			}
 		}
 

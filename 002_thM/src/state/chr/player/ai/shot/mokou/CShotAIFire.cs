@@ -53,11 +53,11 @@ namespace brarozo.thM.state.chr.player.ai.shot.mokou
         /// </summary>
         private CShotAIFire()
         {
-            Vector3 vFirst = Vector3.UnitZ;
-            Quaternion axis = Quaternion.CreateFromAxisAngle(Vector3.UnitX, -1.0995574f); // rad(-63)
-            vFirst = Vector3.Transform(vFirst, axis);
+            Vector3 axis = Vector3.UnitZ;
+            Quaternion tilt = Quaternion.CreateFromAxisAngle(Vector3.UnitX, -1.0995574f); // rad(-63)
+            axis = Vector3.Transform(axis, tilt);
 
-            rotate = Quaternion.CreateFromAxisAngle(vFirst, (float)(Math.PI / 12.0f)); // rad(15)
+            rotate = Quaternion.CreateFromAxisAngle(axis, (float)(Math.PI / 12.0f)); // rad(15)
 
             gunportList = new int[]
 			{
@@ -72,7 +72,7 @@ namespace brarozo.thM.state.chr.player.ai.shot.mokou
 
             for (int i = rotateWay.Length; --i >= 0;)
             {
-                rotateWay[i] = Quaternion.CreateFromAxisAngle(vFirst, MathHelper.TwoPi / MathHelper.Max(gunportList[i], 1.0f));
+                rotateWay[i] = Quaternion.CreateFromAxisAngle(axis, MathHelper.TwoPi / MathHelper.Max(gunportList[i], 1.0f));
             }
         }
 

@@ -74,10 +74,10 @@ namespace brarozo.thM.state.chr.player.ai.shot.momiji {
 				Vector2 position = CPlayer.instance.position;
 				var enemy = CEnemyManager.enemy.getNear(position, 64.0f);
 				if (enemy != null) {
-					var tan = enemy.position - position;
-					if (tan.LengthSquared() > 0 && tan.Y < 0.0f && -tan.Y > Math.Abs(tan.X) * 2.0f) {
-						tan.Normalize();
-						unit = tan;
+					var toEnemy = enemy.position - position;
+					if (toEnemy.LengthSquared() > 0 && toEnemy.Y < 0.0f && -toEnemy.Y > Math.Abs(toEnemy.X) * 2.0f) {
+						toEnemy.Normalize();
+						unit = toEnemy;
 					}
 				}
 				unit = unit.rotate(0.02f * -gunport);

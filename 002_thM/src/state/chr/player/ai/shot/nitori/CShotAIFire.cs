@@ -35,7 +35,7 @@ namespace brarozo.thM.state.chr.player.ai.shot.nitori
 		{
 			base.update(entity, privateMembers, gameTime);
 			int counter = entity.counter;
-			int count = timingtList[(int)CPlayer.instance.powerLevel];
+			int count = timingList[(int)CPlayer.instance.powerLevel];
 			if (counter == 0)
 			{
 				CGame.se.play(seAssetName);
@@ -53,6 +53,6 @@ namespace brarozo.thM.state.chr.player.ai.shot.nitori
 		}
 
 		/// <summary>タイミング。</summary>
-		readonly int[] timingtList = { 30, 20, 15, 10, 8, 5 };
+		readonly int[] timingList = { 30, 20, 15, 10, 8, 5 };
 	}
 }

@@ -55,15 +55,15 @@ namespace brarozo.thM.state.chr.enemy.move.zako.AimedShots.ai
         public override void update(CVariableOwner entity, object privateMembers,
             GameTime gameTime)
         {
-            CEnemy parent = entity.owner as CEnemy;
-            Vector2 position = parent.position;
-            Vector2 velocity = new Vector2(
-                parent.values[2], parent.values[3]);
-            Vector2 origin = new Vector2(
-                parent.values[0], parent.values[1]);
-            parent.velocity = velocity + origin * parent.values[8] - position;
+            CEnemy enemy = entity.owner as CEnemy;
+            Vector2 position = enemy.position;
+            Vector2 center = new Vector2(
+                enemy.values[2], enemy.values[3]);
+            Vector2 direction = new Vector2(
+                enemy.values[0], enemy.values[1]);
+            enemy.velocity = center + direction * enemy.values[8] - position;
             if (field.Contains(position.toPoint())) { shot(entity); }
-            parent.overAndKill = entity.counter > 2000;
+            enemy.overAndKill = entity.counter > 2000;
         }
 
         /// <summary>
@@ -95,14 +95,14 @@ namespace brarozo.thM.state.chr.enemy.move.zako.AimedShots.ai
         void shot(CVariableOwner entity)
         {
             int counter = entity.counter;
-            CEnemy parent = entity.owner as CEnemy;
-            Vector2 position = parent.position;
+            CEnemy enemy = entity.owner as CEnemy;
+            Vector2 position = enemy.position;
             Vector2 vector =
-                new Vector2(parent.values[0], parent.values[1]);
+                new Vector2(enemy.values[0], enemy.values[1]);
             if (counter % 10 == 0) { CGame.se.play(EAudioIndex.tan02.getAsset()); }
-            int span = (int)parent.values[7];
+            int span = (int)enemy.values[7];
             EDifficulty difficulty = CVolatileData.difficulty;
-            counter += (int)parent.values[6];
+            counter += (int)enemy.values[6];
             if (counter % span == 0)
             {
                 int amount = counter / span;

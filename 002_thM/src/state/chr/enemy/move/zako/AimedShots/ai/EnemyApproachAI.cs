@@ -42,8 +42,8 @@ namespace brarozo.thM.state.chr.enemy.move.zako.AimedShots.ai
         public override void setup(CVariableOwner entity, object privateMembers)
         {
             entity.resetCounter();
-            CEnemy gizmo = (CEnemy)entity.owner;
-            gizmo.hitAreaB = ushort.MaxValue * -1;
+            CEnemy enemy = (CEnemy)entity.owner;
+            enemy.hitAreaB = ushort.MaxValue * -1;
         }
 
         /// <summary>
@@ -60,29 +60,29 @@ namespace brarozo.thM.state.chr.enemy.move.zako.AimedShots.ai
         /// </param>
         public override void update(CVariableOwner entity, object privateMembers, GameTime gameTime)
         {
-            CEnemy gizmo = (CEnemy)entity.owner;
+            CEnemy enemy = (CEnemy)entity.owner;
             int count = entity.counter;
             if (count >= FRAME_RATE * 2 + FRAME_RATE / 2)
             {
-                gizmo.decay = 10.0f;
-                gizmo.values[4] *= 2.0f;
-                gizmo.values[5] *= 2.0f;
+                enemy.decay = 10.0f;
+                enemy.values[4] *= 2.0f;
+                enemy.values[5] *= 2.0f;
                 entity.nextState = AimedShotState.instance;
             }
-            Vector2 position = new Vector2(gizmo.values[2],
-                gizmo.values[3]);
-            Vector2 speed = new Vector2(gizmo.values[0],
-                gizmo.values[1]);
+            Vector2 position = new Vector2(enemy.values[2],
+                enemy.values[3]);
+            Vector2 direction = new Vector2(enemy.values[0],
+                enemy.values[1]);
             float scale = CInterpolate.lerpClampInCirc(.2f, .625f, count,
                 FRAME_RATE * 2 + FRAME_RATE / 2);
-            float len = gizmo.values[8];
+            float len = enemy.values[8];
             float rad = CInterpolate.lerpClampInQuad(len * .45f, len,
                 count, FRAME_RATE * 2 + FRAME_RATE / 2);
-            gizmo.color.A = (byte)CInterpolate.lerpClampInQuad(0, 255,
+            enemy.color.A = (byte)CInterpolate.lerpClampInQuad(0, 255,
                 count, FRAME_RATE * 2 + FRAME_RATE / 2);
-            gizmo.velocity = position + speed * rad
-                - gizmo.position;
-            gizmo.animationSprite.scale = new Vector2(scale);
+            enemy.velocity = position + direction * rad
+                - enemy.position;
+            enemy.animationSprite.scale = new Vector2(scale);
         }
 
         /// <summary>

@@ -62,9 +62,9 @@ namespace brarozo.thM.state.chr.enemy.move.zako.Drop.Descent
         /// <param name="privateMembers">プライベートメンバ（避けるべし）</param>
         public override void setup(CVariableOwner entity, object privateMembers)
         {
-            CEnemy ownerNull = (CEnemy)entity.owner;
-            ownerNull.decay = 2.0f;
-            ownerNull.velocity = Vector2.UnitY * 7;
+            CEnemy enemy = (CEnemy)entity.owner;
+            enemy.decay = 2.0f;
+            enemy.velocity = Vector2.UnitY * 7;
             entity.resetCounter();
         }
 

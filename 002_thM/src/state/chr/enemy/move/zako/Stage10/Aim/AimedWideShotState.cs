@@ -41,10 +41,10 @@ namespace brarozo.thM.state.chr.enemy.move.zako.Stage10.Aim
 				if(counter / 3 >= 8)
 					entity.nextState = e.position.Y > threshold ?
 						CAIList.reserved : ExpiringToggleState.ShortTimer;
-				Vector2 u = CVectorUtil.normalize(
+				Vector2 direction = CVectorUtil.normalize(
 					CPlayer.instance.position - e.position, Vector2.UnitY,
 					3f + (ushort)CVolatileData.difficulty * 0.6f);
-				CPatternShot._wideShot01(e.position, u, (float)(Math.PI / 60.0), 2, 5,
+				CPatternShot._wideShot01(e.position, direction, (float)(Math.PI / 60.0), 2, 5,
 					CStateStatic.purpleReverseRice);
 			}
 		}

@@ -35,10 +35,10 @@ namespace brarozo.thM.state.chr.enemy.move.zako.Stage10.Aim
 			if(enemy.parent == null)
 			{
 				float basis = enemy.values[0];
-				Vector2 pos = new Vector2(
+				Vector2 velocity = new Vector2(
 					basis * (enemy.position.X >= center.X ? -1 : 1), basis);
-				enemy.velocity = pos;
-				enemy.accelerate = pos * (-basis / 200f);
+				enemy.velocity = velocity;
+				enemy.accelerate = velocity * (-basis / 200f);
 			}
 		}
 		

@@ -24,7 +24,7 @@ namespace brarozo.thM.state.chr.enemy.move.zako.Stage10.Aim
 			Microsoft.Xna.Framework.GameTime gameTime)
 		{
 			if(entity.counter >= expires && entity.nextState == null)
-				entity.nextState = this == ShortExpiry ? WideAimedShotState.instance : (IState)WideShotPatternAI.instance;
+				entity.nextState = this == ShortExpiry ? WideAimedShotState.instance : WideShotPatternAI.instance;
 		}
 		public override void draw(CVariableOwner entity, object privateMembers,
 			Microsoft.Xna.Framework.GameTime gameTime)

@@ -56,12 +56,12 @@ namespace brarozo.thM.state.chr.enemy.move.zako.Stage10.Aim
                 {
                     entity.nextState = (pos.Y > threshold) ? CAIList.reserved : ExpiringSwitchState.LongExpiry;
                 }
-                int plus = (int)CVolatileData.difficulty;
+                int difficulty = (int)CVolatileData.difficulty;
                 Vector2 shoot = CVectorUtil.normalize(
                     CPlayer.instance.position - pos, Vector2.UnitY,
-                    1.0f + (waveFrame * 0.5f) + (plus * 0.3f));
+                    1.0f + (waveFrame * 0.5f) + (difficulty * 0.3f));
                 CPatternShot._wideShot01(pos, shoot, MathHelper.Pi,
-                    8 + (plus * 2), 5, CStateStatic.aquaRice);
+                    8 + (difficulty * 2), 5, CStateStatic.aquaRice);
             }
         }
 

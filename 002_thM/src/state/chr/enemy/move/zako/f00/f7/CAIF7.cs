@@ -83,15 +83,15 @@ namespace brarozo.thM.state.chr.enemy.move.zako.f00.f7
                 1.5f);
             for (int i = 2; --i >= 0; )
             {
-                CShadow gizmo = (CShadow)CEnemyManager.shadow.create(
+                CShadow shadow = (CShadow)CEnemyManager.shadow.create(
                     i == 0 ? CAIShadow.left : CAIShadow.right,
                     CStateStatic.shadowBall, position);
-                gizmo.overAndKill = false;
-                gizmo.hitAreaB = -1.0f;
-                gizmo.variable = true;
-                gizmo.parent = entity;
-                gizmo.life = 65535;
-                gizmo.linkDamageDecay = 0.7f;
+                shadow.overAndKill = false;
+                shadow.hitAreaB = -1.0f;
+                shadow.variable = true;
+                shadow.parent = entity;
+                shadow.life = 65535;
+                shadow.linkDamageDecay = 0.7f;
             }
             CGame.se.play(EAudioIndex.shadow.getAsset());
             base.setup(entity, privateMembers);

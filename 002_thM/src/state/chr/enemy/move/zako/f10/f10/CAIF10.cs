@@ -29,7 +29,7 @@ namespace brarozo.thM.state.chr.enemy.move.zako.f10.f10 {
     /// <summary>
     /// 取り巻きキャラクターの配置間隔(ピクセル単位)
     /// </summary>
-    private const float HIT_AREA_CHILD = 24.0f;
+    private const float CHILD_SPACING = 24.0f;
 
     /// <summary>
     /// 描画用の <see cref="IState" />。
@@ -68,14 +68,14 @@ namespace brarozo.thM.state.chr.enemy.move.zako.f10.f10 {
       int cnt = 2;
       while((--cnt) >= 0) {
         CEnemy child = em.create(attacker, attacker.stateGraphics,
-          position + new Vector2(32.0f * (cnt == 0 ? -1 : 1), HIT_AREA_CHILD));
+          position + new Vector2(32.0f * (cnt == 0 ? -1 : 1), CHILD_SPACING));
         child.parent = parentEnemy;
         child.overAndKill = false;
       }
       cnt = 2;
       while((--cnt) >= 0) {
         CEnemy child = em.create(backGuard, backGuard.stateGraphics,
-          position + new Vector2(HIT_AREA_CHILD * (cnt == 0 ? -1 : 1), -HIT_AREA_CHILD));
+          position + new Vector2(CHILD_SPACING * (cnt == 0 ? -1 : 1), -CHILD_SPACING));
         child.parent = parentEnemy;
         child.overAndKill = false;
       }

@@ -69,8 +69,7 @@ namespace brarozo.thM.state.chr.enemy.move.zako.k00.k01
                 Vector2 distance = CPlayer.instance.position - entity.position;
                 if (distance.LengthSquared() > (64 * 64) && random.Next(100) > 95)
                 {
-                    CShotManager manager = CShotManager.enemy;
-                    CShot shot = manager.createDelayShot(
+                    CShot shot = CShotManager.enemy.createDelayShot(
                         CStateShotDefault.enemy, graphicState, entity.position);
                     distance.Normalize();
                     float angle = random.nextFloat() * 0.1f;

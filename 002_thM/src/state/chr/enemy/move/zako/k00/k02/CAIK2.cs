@@ -61,10 +61,10 @@ internal sealed class CAIK2 : CStateBase
                     int dir = 2;
                     while((--dir) >= 0)
                     {
-                        CShot c = CShotManager.enemy.createDelayShot(
-                            dir == 0 ? (IState)CStateShotCurve.C : CStateShotCurve._C,
+                        CShot shot = CShotManager.enemy.createDelayShot(
+                            dir == 0 ? CStateShotCurve.C : CStateShotCurve._C,
                             CStateStatic.purplePetal, entity.position);
-                        c.velocity = new Vector2((2.5f + amountShot) * (dir == 0 ? 1 : -1), 0);
+                        shot.velocity = new Vector2((2.5f + amountShot) * (dir == 0 ? 1 : -1), 0);
                     }
                 }
                 CGame.se.play(EAudioIndex.tan01.getAsset());

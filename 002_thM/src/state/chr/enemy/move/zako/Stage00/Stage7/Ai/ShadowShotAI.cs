@@ -60,17 +60,17 @@ namespace brarozo.thM.state.chr.enemy.move.zako.Stage00.Stage7.Ai
 				Random generator = CStaticRandom.random;
 				Vector2 position = owner.position;
 				Vector2 velocity = (CPlayer.instance.position - position).normalize(Vector2.UnitY);
-				int pivot = (difficulty.en() ? 2 : 3);
-				while (--pivot >= 0)
+				int count = (difficulty.en() ? 2 : 3);
+				while (--count >= 0)
 				{
-					CShot temp = CShotManager.enemy.createDelayShot(
+					CShot shot = CShotManager.enemy.createDelayShot(
 						CStateShotDefault.enemy,
 						CStateStatic.orangeRiceRotate,
 						position +
 							new Vector2(generator.nextBlur(4.0f), generator.nextBlur(4.0f)),
 						5);
-					temp.velocity =
-						velocity * (1.5f + pivot * 0.5f) +
+					shot.velocity =
+						velocity * (1.5f + count * 0.5f) +
 						new Vector2(generator.nextBlur(blurLength), generator.nextBlur(blurLength));
 				}
 			}

@@ -43,10 +43,10 @@ namespace brarozo.thM.state.chr.enemy.move.zako.Wave00.Wave9.ai
 		protected override void onChangedPhase(CVariableOwner entity, int phase)
 		{
 			CEnemy owner = (CEnemy)(entity.owner);
-			Vector2 pos = new Vector2(owner.values[0], owner.values[1]);
-			pos = Vector2.Transform(pos, rotate);
-			owner.values[0] = pos.X;
-			owner.values[1] = pos.Y;
+			Vector2 velocity = new Vector2(owner.values[0], owner.values[1]);
+			velocity = Vector2.Transform(velocity, rotate);
+			owner.values[0] = velocity.X;
+			owner.values[1] = velocity.Y;
 			if (phase == 20) entity.nextState = CAIList.reserved;
 			base.onChangedPhase(entity, phase);
 		}
