@@ -53,7 +53,7 @@ namespace brarozo.thM.state.manager
 								font.text = caption[line];
 								// キャプション欄が空白ならレベル値を設定
 								if(caption[line] == string.Empty)
-									font.text = ((EDifficulty)CVolatileData.difficulty)
+									font.text = CVolatileData.difficulty
 										.ToString().ToUpper();
 								break;
 							// Signフォント用処理
@@ -114,7 +114,7 @@ namespace brarozo.thM.state.manager
 
 			// グレイズボーナス
 			int grazeBonus = Math.Max((
-				(int)CVolatileData.graze - CVolatileData.clearancedGraze
+				CVolatileData.graze - CVolatileData.clearancedGraze
 				) * 500, 20);
 
 			// 残機ボーナス、ボムボーナス
@@ -127,7 +127,7 @@ namespace brarozo.thM.state.manager
 			}
 
 			// 難易度補正値
-			int difficultyRate = ((EDifficulty)CVolatileData.difficulty).getRate();
+			int difficultyRate = CVolatileData.difficulty.getRate();
 
 			// 残機補正値
 			int playerloseRate = playerRateList[

@@ -125,11 +125,11 @@ namespace brarozo.thM.state.stage
         /// <seealso cref="GameTime"/>
         public override void draw(CEntity entity, CStageBase privateMembers, GameTime gameTime)
         {
-            float i = CInterpolate.amountOutQuadClamp(entity.counter, FADETIME);
+            float amount = CInterpolate.amountOutQuadClamp(entity.counter, FADETIME);
             Color c = new Color(Color.White,
-                MathHelper.Lerp(alphaStart, alphaEnd, i));
+                MathHelper.Lerp(alphaStart, alphaEnd, amount));
             Vector2 v = new Vector2(
-                MathHelper.Lerp(xStart, xEnd, i),
+                MathHelper.Lerp(xStart, xEnd, amount),
                 128);
             sprite.add(stageLogo, v,
                 EAlign.middle, EAlign.LeftTop, privateMembers.stageLogoRect,

@@ -86,8 +86,8 @@ namespace brarozo.thM.state.stage
 				CCharacter spawnedEnemy =
 					mgrEnemy.create(CAIK1.aqua, CStateKedama.gray,
 						new Vector2((spawnCounter & 1) == 0 ?
-							@field.Left - 12 :
-							@field.Right + 12,
+							field.Left - 12 :
+							field.Right + 12,
 						spawnCounter * 36 % center.Y - 48.0F));
 				spawnedEnemy.velocity = new Vector2(
 					4 * (((spawnCounter & 1) == 0) ? 1 : -1), 2.0F);
@@ -102,7 +102,7 @@ namespace brarozo.thM.state.stage
 			for (int waveIndex = 2; --waveIndex >= 0; )
 			{
 				for (int waveDelay = 80; --waveDelay >= 0; ) { yield return null; }
-				float waveTargetX = (waveIndex & 1) == 0 ? @field.Right - 32 : @field.Left + 32;
+				float waveTargetX = (waveIndex & 1) == 0 ? field.Right - 32 : field.Left + 32;
 				int waveCount = 4;
 				for (int waveStep = waveCount; --waveStep >= 0; )
 				{
@@ -121,8 +121,8 @@ namespace brarozo.thM.state.stage
 				CCharacter sideSpawned =
 					mgrEnemy.create(CAIK1.aqua, CStateKedama.coral,
 						new Vector2((sideSpawnIndex & 1) == 0 ?
-							@field.Left - 12 :
-							@field.Right + 12,
+							field.Left - 12 :
+							field.Right + 12,
 						sideSpawnIndex * 36 % center.Y - 48.0F));
 				sideSpawned.velocity = new Vector2(
 					4 * (((sideSpawnIndex & 1) == 0) ? 1 : -1), 3.0F);
@@ -169,7 +169,7 @@ namespace brarozo.thM.state.stage
 			mgr.Add(yosei(entity, mgr));	// 妖精隊形開始
 			for (int groupIndex = 2; --groupIndex >= 0; )
 			{
-				float targetX = (groupIndex & 1) == 0 ? @field.Right - 32 : @field.Left + 32;
+				float targetX = (groupIndex & 1) == 0 ? field.Right - 32 : field.Left + 32;
 				int lanes = 4;
 				for (int laneIndex = lanes; --laneIndex >= 0; )
 				{
@@ -188,7 +188,7 @@ namespace brarozo.thM.state.stage
 			for (int count = 3; --count >= 0; )
 			{
 				float posX = CInterpolate.lerpClampLinear(
-					@field.Left + 80, @field.Right - 80, count, 2.0F);
+					field.Left + 80, field.Right - 80, count, 2.0F);
 				mgrEnemy.create(count == 2 ? CAIF2.direction : CAIF2.circle,
 					CStateFairy.redNC, new Vector2(posX, -16.0F));
 			}
@@ -196,7 +196,7 @@ namespace brarozo.thM.state.stage
 			for (int count = 4; --count >= 0; )
 			{
 				float posX = CInterpolate.lerpClampLinear(
-					@field.Left + 48, @field.Right - 48, count, 3.0F);
+					field.Left + 48, field.Right - 48, count, 3.0F);
 				mgrEnemy.create(CAIF4.instance, CStateFairy.redND,
 					new Vector2(posX, -16.0F));
 			}
@@ -220,24 +220,24 @@ namespace brarozo.thM.state.stage
 			switch (type)
 			{
 			case EPlayer.nitoriMomiji:
-				talkFirst = (CTalkEventData)CONTENT.talk2_1_NitoriMomiji;
-				talkSecond = (CTalkEventData)CONTENT.talk2_2_NitoriMomiji;
+				talkFirst = CONTENT.talk2_1_NitoriMomiji;
+				talkSecond = CONTENT.talk2_2_NitoriMomiji;
 				talkFont = CONTENT.texFontTalkNM1_3;
 				appearPhase = 4;
 				bgmPhase = 12;
 				resultPhase = 3;
 				break;
 			case EPlayer.cirnoSuwako:
-				talkFirst = (CTalkEventData)CONTENT.talk2_1_CirnoSuwako;
-				talkSecond = (CTalkEventData)CONTENT.talk2_2_CirnoSuwako;
+				talkFirst = CONTENT.talk2_1_CirnoSuwako;
+				talkSecond = CONTENT.talk2_2_CirnoSuwako;
 				talkFont = CONTENT.texFontTalkCS1_3;
 				appearPhase = 5;
 				bgmPhase = 12;
 				resultPhase = 2;
 				break;
 			case EPlayer.keineMokou:
-				talkFirst = (CTalkEventData)CONTENT.talk2_1_MokouKeine;
-				talkSecond = (CTalkEventData)CONTENT.talk2_2_MokouKeine;
+				talkFirst = CONTENT.talk2_1_MokouKeine;
+				talkSecond = CONTENT.talk2_2_MokouKeine;
 				talkFont = CONTENT.texFontTalkKM1_3;
 				appearPhase = 5;
 				bgmPhase = 12;
@@ -309,7 +309,7 @@ namespace brarozo.thM.state.stage
 					}
 					int type = count % 3;
 					mgrEnemy.create(CAIF3.soft, CStateFairy.blackNA, new Vector2(
-						(((count2 & 1) == 0) ? @field.Left - x : @field.Right + x),
+						(((count2 & 1) == 0) ? field.Left - x : field.Right + x),
 						(type * ySpan + (40 - count) * 8)));
 				}
 				for (int count = 160; --count >= 0; ) { yield return null; }

@@ -149,22 +149,22 @@ namespace brarozo.thM.state.stage
 			int phaseAppear = 0;
 			int phaseBGMChange = 0;
 			// キャラ別セリフ定義
-			EPlayer c = CPlayer.instance.type;
-			if (c == EPlayer.nitoriMomiji)
+			EPlayer playerType = CPlayer.instance.type;
+			if (playerType == EPlayer.nitoriMomiji)
 			{
 				talkData = CONTENT.talk6_1_NitoriMomiji;
 				font = CONTENT.texFontTalkNM4_6;
 				phaseAppear = 6;
 				phaseBGMChange = 23;
 			}
-			else if (c == EPlayer.cirnoSuwako)
+			else if (playerType == EPlayer.cirnoSuwako)
 			{
 				talkData = CONTENT.talk6_1_CirnoSuwako;
 				font = CONTENT.texFontTalkCS4_6;
 				phaseAppear = 3;
 				phaseBGMChange = 22;
 			}
-			else if (c == EPlayer.keineMokou)
+			else if (playerType == EPlayer.keineMokou)
 			{
 				talkData = CONTENT.talk6_1_MokouKeine;
 				font = CONTENT.texFontTalkKM4_6;

@@ -109,10 +109,10 @@ namespace brarozo.thM.state.stage
 		protected void changeBGM(CStageManager entity, EAudioIndex index)
 		{
 			IAudio audio = CGame.bgm;
-			string strIndex = index.getAsset();
+			string assetName = index.getAsset();
 			audio.stop(AudioStopOptions.Immediate);
-			audio.play(strIndex);
-			entity.bgmAssetName = strIndex;
+			audio.play(assetName);
+			entity.bgmAssetName = assetName;
 			aiBGMTitleView.text = "MUSIC : " + index.getTitle();
 			aiBGMTitleView.nextState = CStateFade.attack;
 		}

@@ -171,9 +171,9 @@ namespace brarozo.thM.entity.game.flyweight
 			{
 				float angle = (float)random.NextDouble() * MathHelper.TwoPi;
 				Quaternion rot = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, angle);
-				Vector2 destVelocity = posBase + Vector2.Transform(
+				Vector2 destPosition = posBase + Vector2.Transform(
 						Vector2.UnitY * random.Next(12, 24), rot);
-				create(destVelocity);
+				create(destPosition);
 			}
 		}
 	}

@@ -54,7 +54,7 @@ namespace brarozo.thM.entity.game.flyweight {
 			CLaser laser = create(mainState);
 			laser.position = pos;
 			laser.scale = scale;
-			laser.hitArea = scale.X * .4f;
+			laser.hitArea = scale.X * CLaser.SCALE_HITAREA;
 			laser.aiGraphics.nextState = graphicState;
 			return laser;
 		}

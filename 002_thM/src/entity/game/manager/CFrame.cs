@@ -214,7 +214,7 @@ namespace brarozo.thM.entity.game.manager
 			// パワーゲージバー
 			int barWidth = (int)(CInterpolate.lerpClampLinear(
 				0F, 191F, CPlayer.instance.power, 128F));
-			Color color = CPlayer.instance.power >= 128 ?
+			Color color = CPlayer.instance.power >= CPlayer.MAXPOWER ?
 				fullPowerColor[counter] : powerColor[counter];
 			sprite.add(texFrame, new Rectangle(0, 0, 640, 480),
 				new Rectangle(0, 0, 1024, 768), Color.White,

@@ -64,14 +64,14 @@ namespace brarozo.thM.state.manager.gauge
         public override void update
             (CEntity entity, CStateGauge privateMembers, GameTime gameTime)
         {
-            int i = entity.counter;
-            float f = (CGauge.instance.character.life - 1)
+            int counter = entity.counter;
+            float lifeRate = (CGauge.instance.character.life - 1)
                 % CGauge.instance.unitMaxLife
                 / (float)CGauge.instance.unitMaxLife;
-            float j = CInterpolate.amountOutQuadClamp(i, INTERVAL);
-            if (i >= INTERVAL || j >= f)
+            float amount = CInterpolate.amountOutQuadClamp(counter, INTERVAL);
+            if (counter >= INTERVAL || amount >= lifeRate)
                 entity.nextState = CAIBar.instance;
-            privateMembers.bar = j;
+            privateMembers.bar = amount;
         }
 
         /// <summary>

@@ -86,10 +86,10 @@ namespace brarozo.thM.state.manager.talk {
 		/// <param name="gameTime">経過時間情報。</param>
 		public override void update(CEntity entity, CStateEventManager privateMembers, GameTime gameTime) {
 			int counter = entity.counter;
-			bool z = inputData[4].pressZ;
-			noskip = noskip && !z;
+			bool skip = inputData[4].pressZ;
+			noskip = noskip && !skip;
 			if (counter > minSleep &&
-			    (counter > fixedExpires || z || inputData[6].push)) {
+			    (counter > fixedExpires || skip || inputData[6].push)) {
 				entity.nextState =
 					(++privateMembers.index <
 					 CEventManager.instance.eventData.talk.Length) ?

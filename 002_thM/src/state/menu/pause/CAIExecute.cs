@@ -87,8 +87,7 @@ namespace brarozo.thM.state.menu.pause
 		/// <param name="gameTime">ゲーム時間。</param>
 		public override void update(CEntity entity, object privateMembers, GameTime gameTime)
 		{
-			int t = entity.counter;
-			if (t > delay)
+			if (entity.counter > delay)
 			{
 				alpha = 0.0f;
 				action(entity, privateMembers);

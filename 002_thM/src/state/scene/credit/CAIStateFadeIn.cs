@@ -64,8 +64,7 @@ namespace brarozo.thM.state.scene.credit
 		{
 			int count = entity.counter;
 			float clr = CInterpolate.amountInQuadClamp(count, LIMIT);
-			Color color = new Color(clr, clr, clr);
-			privateMembers.colorBG = color;
+			privateMembers.colorBG = new Color(clr, clr, clr);
 			if(count >= LIMIT)
 			{
 				privateMembers.loader.nextState = CStateContentLoader.instance;

@@ -54,8 +54,7 @@ internal sealed class CAIAudio : CAIBase
 
         if(CGame.bgm.engine != null && CGame.se.engine != null)
         {
-            AudioCategory cateMusic = CGame.bgm.engine.GetCategory("Music");
-            cateMusic.SetVolume(pref.volumeBGM);
+            CGame.bgm.engine.GetCategory("Music").SetVolume(pref.volumeBGM);
             CGame.se.engine.GetCategory("Default").SetVolume(pref.volumeSE);
         }
     }

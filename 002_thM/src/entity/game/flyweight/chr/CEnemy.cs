@@ -100,13 +100,13 @@ namespace brarozo.thM.entity.game.flyweight.chr
         /// <returns>0、もしくは敵がいなくなった場合1</returns>
         public override int damage(float value)
         {
-            CGauge gsage = CGauge.instance;
-            bool isBoss = this == gsage.character;
+            CGauge gauge = CGauge.instance;
+            bool isBoss = this == gauge.character;
             int nowLife = isBoss
-                ? gsage.unitLife
+                ? gauge.unitLife
                 : life;
             int maxLife = isBoss
-                ? gsage.unitMaxLife
+                ? gauge.unitMaxLife
                 : this.maxLife;
             CGame.se.play((nowLife * 5 <= maxLife
                 ? EAudioIndex.damage01

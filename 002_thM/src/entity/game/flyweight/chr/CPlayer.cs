@@ -343,11 +343,11 @@ namespace brarozo.thM.entity.game.flyweight.chr
 		public void resetLifeAndBomb()
 		{
 			soundEffect = false;
-			bool trial = thM.state.menu.title.CAIStateMain.instance.practice;
+			bool practice = thM.state.menu.title.CAIStateMain.instance.practice;
 			CPreferenceData prefData = CGame.preferenceData.data;
-			life = trial ? MAXLIFE : prefData.amountLife;
-			bomb = trial ? MAXBOMB : prefData.amountBomb;
-			power = trial ? MAXPOWER : (short)0;
+			life = practice ? MAXLIFE : prefData.amountLife;
+			bomb = practice ? MAXBOMB : prefData.amountBomb;
+			power = practice ? MAXPOWER : (short)0;
 			dissolve = 10;
 			startInvincible(INVINCIBLE_INTERVAL);
 			soundEffect = true;

@@ -67,12 +67,12 @@ namespace brarozo.thM.entity.game.flyweight.test
 			{
 				Vector2 pos;
 				int count;
-				float sdA;
+				float hitArea;
 				lock (syncLock)
 				{
 					pos = this.pos;
 					count = this.count;
-					sdA = m_hitArea;
+					hitArea = m_hitArea;
 				}
 				for (int i = count - id - 1; i >= 0; i -= threads)
 				{
@@ -80,7 +80,7 @@ namespace brarozo.thM.entity.game.flyweight.test
 					if (!target.emptyState && target.life > 0 && target.hitArea >= 0f)
 					{
 						float distance = Vector2.DistanceSquared(pos, target.position);
-						float add = sdA + target.hitArea;
+						float add = hitArea + target.hitArea;
 						if (distance < add * add && setResult(target))
 						{
 							break;

@@ -26,7 +26,7 @@ namespace brarozo.thM.state.menu.title.configure {
 			new SData { caption = "Audio", description = "Audio on/off (from the next start)." },
 			new SData { caption = "BGM Volume", description = "Music volume." },
 			new SData { caption = "SE Volume", description = "Sound effect volume." } }) {
-			action = new System.Action<CPreferenceData>[] { onOffSE, addBGM, addSE };
+			action = new System.Action<CPreferenceData>[] { onOffAudio, addBGM, addSE };
 		}
 		//=============================================================================
 		// publicまたはinternal関数。
@@ -67,7 +67,7 @@ namespace brarozo.thM.state.menu.title.configure {
 		}
 		//=============================================================================
 		// private関数。
-		private static void onOffSE(CPreferenceData d) { d.isEnabledAudio = !d.isEnabledAudio; }
+		private static void onOffAudio(CPreferenceData d) { d.isEnabledAudio = !d.isEnabledAudio; }
 		private static void addBGM(CPreferenceData d) { d.volumeBGM = (float)(new SVolume(d.volumeBGM) + 0.1f); }
 		private static void addSE(CPreferenceData d) { d.volumeSE = (float)(new SVolume(d.volumeSE) + 0.1f); }
 		//=============================================================================

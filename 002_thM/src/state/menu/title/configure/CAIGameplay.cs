@@ -96,7 +96,7 @@ internal sealed class CAIGameplay : CAIConfigureBase
 
         this.values[0].text = new string('★', d.amountLife - 1);
         this.values[1].text = new string('★', d.amountBomb - 1);
-        this.values[2].text = new string('★', (int)d.amountContinue);
+        this.values[2].text = new string('★', d.amountContinue);
     }
 }
 }

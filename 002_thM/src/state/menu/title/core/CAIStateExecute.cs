@@ -46,8 +46,7 @@ namespace brarozo.thM.state.menu.title.core
 		public override void update(
 			CEntity entity, object privateMembers, GameTime gameTime)
 		{
-			int counter = entity.counter;
-			if(counter > 60) {
+			if(entity.counter > 60) {
 				action(entity, privateMembers);
 			}
 			base.update(entity, privateMembers, gameTime);

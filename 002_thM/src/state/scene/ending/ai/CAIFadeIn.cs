@@ -47,7 +47,7 @@ internal sealed class CAIFadeIn : CState<CEntity, CAITalkProgress>
         {
             entity.nextState = CAIDecay.instance;
         }
-        float param = (float)CInterpolate.amountInCircClamp(counter, 600);
+        float param = CInterpolate.amountInCircClamp(counter, 600);
         privateMembers.color = new Color(param, param, param);
     }
 

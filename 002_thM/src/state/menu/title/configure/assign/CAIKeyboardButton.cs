@@ -53,8 +53,8 @@ namespace brarozo.thM.state.menu.title.configure.assign
 			}
 			if (selected + 1 < headingList.Count)
 			{
-				var t = input.nowInputState.GetPressedKeys().Except(input.prevInputState.GetPressedKeys());
-				foreach (Keys k in t)
+				var newKeys = input.nowInputState.GetPressedKeys().Except(input.prevInputState.GetPressedKeys());
+				foreach (Keys k in newKeys)
 				{
 					CAssignBuffer.assignKeyboard[selected + 1] = (int)k;
 					CGame.se.play(EAudioIndex.ok00.getAsset());

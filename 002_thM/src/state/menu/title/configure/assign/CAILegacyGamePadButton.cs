@@ -103,11 +103,11 @@ namespace brarozo.thM.state.menu.title.configure.assign
 		/// </summary>
 		private void reflesh()
 		{
-			int[] lib = CAssignBuffer.assignLegacyGamePad;
-			int index = lib.Length;
+			int[] assign = CAssignBuffer.assignLegacyGamePad;
+			int index = assign.Length;
 			while( --index > 0 )
 			{
-				values[index - 1].text = lib[index].ToString();
+				values[index - 1].text = assign[index].ToString();
 			}
 		}
 	}
