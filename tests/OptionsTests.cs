@@ -209,6 +209,9 @@ namespace thM.Tests
 		{
 			GameSession.NewUser();
 			Saved(p => { p.amountLife = 5; p.assignKeyboard[1] = 65; });
+			var records = new CSerializeHelper<CResultData>(CGame.name, brarozo.thM.Properties.Resources.FILE_RESULT, true);
+			records.data.hiscore = 123456789;
+			records.save();
 			GameSession.Play(s =>
 			{
 				Title(s);
@@ -228,6 +231,15 @@ namespace thM.Tests
 				To<CAIConfigureRoot>(s, "Up", "z");
 				Assert.Equal(3, Saved().amountLife);
 				Assert.Equal(90, Saved().assignKeyboard[1]);
+				records.load();
+				Assert.Equal(123456789, records.data.hiscore);
+				// Reset All clears the records as well, on disk and in the running game
+				To<CAIResetRoot>(s, "z");
+				To<CAIResetConfirm>(s, "Down", "z");
+				To<CAIConfigureRoot>(s, "Up", "z");
+				records.load();
+				Assert.Equal(0, records.data.hiscore);
+				Assert.Equal(0, CGame.resultData.data.hiscore);
 				s.Down("a");
 				s.Sleep(300);
 				Assert.False(Shot);

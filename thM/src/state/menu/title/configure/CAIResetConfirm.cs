@@ -68,6 +68,11 @@ namespace brarozo.thM.state.menu.title.configure
 					CGame.preferenceData.save();
 					scene.initialize.CAIInput.apply();
 					scene.initialize.CAIAudio.setVolume();
+					if(this == all)
+					{
+						CGame.resultData.data.reset();
+						CGame.resultData.save();
+					}
 				}
 				remove(true);
 			}
