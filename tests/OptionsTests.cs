@@ -61,7 +61,7 @@ namespace thM.Tests
 		private static void Tap(GameSession s, string key)
 		{
 			s.Down(key);
-			s.Sleep(50);
+			s.Sleep(20);
 			s.Up(key);
 			s.Sleep(150);
 		}
