@@ -35,7 +35,7 @@ namespace thM.Tests
 			for (int i = 0; i < 5; i++)
 			{
 				xdotool("keydown", key);
-				Sleep(50);
+				Sleep(20);
 				xdotool("keyup", key);
 				try { WaitFor(done, 3); return; }
 				catch (System.TimeoutException) { }
